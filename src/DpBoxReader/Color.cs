@@ -1,0 +1,9 @@
+namespace DpBoxReader
+{
+    class ColorConverter
+    {
+        public ColorConverter()
+        {
+        }
+    }
+}

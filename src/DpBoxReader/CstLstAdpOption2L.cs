@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+
+namespace DpBoxReader
+{
+    public class CstLstAdpOption2L : BaseAdapter
+    {
+
+        Activity context;
+        public List<CstLstAdpOptionItem2L> items;
+
+        public CstLstAdpOption2L(Activity context, List<CstLstAdpOptionItem2L> ListItems) : base()
+        {
+            this.context = context;
+            this.items = ListItems;
+        }
+
+        public override int Count
+        {
+            get
+            {
+                return items.Count;
+            }
+        }
+
+        public override Java.Lang.Object GetItem(int position)
+        {
+            return position;
+        }
+
+        public override long GetItemId(int position)
+        {
+            return position;
+        }
+
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            var item = items[position];
+
+            var view = (convertView ??
+                    context.LayoutInflater.Inflate(
+                    Resource.Layout.ListAdapterCstOption2L,
+                    parent,
+                    false)) as RelativeLayout;
+
+            var textMainView = view.FindViewById(Resource.Id.CstAdpTVMainText) as TextView;
+            var textSecondaryView = view.FindViewById(Resource.Id.CstAdpTVSecondaryText) as TextView;
+
+            var radioButton = view.FindViewById(Resource.Id.radioButton1) as RadioButton;
+            
+            textMainView.SetText(item.MainText, TextView.BufferType.Normal);
+            textSecondaryView.SetText(item.SecondaryText, TextView.BufferType.Normal);
+            radioButton.Checked = item.RadioValue;
+
+            return view;
+        }
+
+        public CstLstAdpOptionItem2L GetItemAtPosition(int position)
+        {
+            return items[position];
+        }
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace DpBoxReader
+{
+    class CustomRadioButton
+    {
+        public CustomRadioButton()
+        {
+        }
+    }
+}
