@@ -10,9 +10,7 @@ using Android.OS;
 using Android.Views;
 using Android.Util;
 using Android.Support.V4.Widget;
-using Android.Support.V7.Content.Res;
 using Android.Support.V7.App;
-using Syncfusion.SfNumericTextBox.Android;
 
 namespace DpBoxReader
 {

@@ -11,10 +11,8 @@ using Android.Support.V7.Widget;
 using Android.Content;
 using Android.Views;
 using Android.Bluetooth;
-using Android.Webkit;
 using Android.Text;
 using Android.Content.PM;
-using Android.Hardware.Usb;
 
 using Java.Util;
 using Java.IO;

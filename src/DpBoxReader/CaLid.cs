@@ -5,16 +5,13 @@ using System.Linq;
 
 using Android.App;
 using Android.Content;
-using Android.Database;
 using Android.Graphics;
 using Android.OS;
 using Android.Support.V4.Content;
 using Android.Support.V7.App;
-using Android.Database.Sqlite;
 using Android.Views;
 
 using Android.Content.PM;
-using Android.Text.Style;
 using Android.Text;
 
 using Android.Widget;//EditText

@@ -17,7 +17,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using Com.Syncfusion.Charts;
-using Com.Syncfusion.SfDataGrid;
 using Java.Util;
 using Timer = System.Timers.Timer;
 

@@ -1,12 +1,7 @@
 using Android.Graphics;
 using Android.Widget;
 using Syncfusion.Data;
-using Syncfusion.Data.Extensions;
 using Syncfusion.SfDataGrid;
-using Syncfusion.SfDataGrid.Helpers;
-using Syncfusion.SfDataGrid.Interactivity;
-using Syncfusion.SfDataGrid.RowFilter;
-using Syncfusion.SfDataGrid.Visitors;
 
 namespace DpBoxReader
 {

@@ -52,7 +52,7 @@ namespace DpBoxReader
 
         private void GetGoodmanJackSettings()
         {
-            List<String> LstSelUnit = this.MyXml.GetSelectMUnits();
+            String LstSelUnit = this.MyXml.GetSelectMUnits();
             MyXml.GetMUnitsDetail(LstSelUnit);
 
             if (this.MyXml.Pressure == "0")

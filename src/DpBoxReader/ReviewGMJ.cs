@@ -13,7 +13,6 @@ namespace DpBoxReader
     using Android.Views;
     using Android.Widget;
     using Com.Syncfusion.Charts;
-    using Com.Syncfusion.Datagrid;
     using Java.Lang;
     using Syncfusion.Data;
     using Syncfusion.Licensing;

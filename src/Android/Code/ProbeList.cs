@@ -13,7 +13,6 @@ using System.Timers;
 using Android.Graphics;
 using Android.Support.V4.Widget;
 using Android.Support.V7.App;
-using Android.Text.Method;
 using Android.Content.Res;
 using Android.Support.V7.Widget;
 using Android.Content.PM;

@@ -11,6 +11,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Support.V4.Widget;
 using Android.Support.V7.App;
+using AlertDialog = Android.App.AlertDialog;
 using Android.Views;
 using Android.Widget;
 using Java.Util;

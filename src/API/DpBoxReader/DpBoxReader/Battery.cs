@@ -6,6 +6,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Support.V4.Content;
 using Android.Support.V7.App;
+using AlertDialog = Android.App.AlertDialog;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;

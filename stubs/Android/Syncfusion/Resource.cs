@@ -1,0 +1,564 @@
+// Stand-in for the Syncfusion libraries' generated Resource classes: the fields that the app's Resource.UpdateIdValues assigns.
+#pragma warning disable 1591
+
+namespace Syncfusion.Data {
+	public partial class Resource {
+		public partial class String {
+			public static int library_name;
+		}
+	}
+}
+
+namespace Com.Syncfusion.Charts {
+	public partial class Resource {
+		public partial class Animation {
+			public static int SfChart_Fade_In;
+			public static int SfChart_Fade_Out;
+			public static int SfChart_Scale_In;
+			public static int SfChart_Scale_Out;
+		}
+		public partial class Attribute {
+			public static int colorPalette;
+			public static int deferredUpdateDelay;
+			public static int deferredUpdateEnabled;
+			public static int enableTooltip;
+			public static int enableTrackball;
+			public static int enableZooming;
+			public static int leftThumbBackground;
+			public static int leftThumbHeight;
+			public static int leftThumbLineColor;
+			public static int leftThumbLineWidth;
+			public static int leftThumbStroke;
+			public static int leftThumbStrokeWidth;
+			public static int leftThumbWidth;
+			public static int leftTooltipBackgroundColor;
+			public static int leftTooltipMargin;
+			public static int leftTooltipStrokeColor;
+			public static int leftTooltipStrokeWidth;
+			public static int leftTooltipTextColor;
+			public static int leftTooltipTextSize;
+			public static int legendDockPosition;
+			public static int legendIconHeight;
+			public static int legendIconWidth;
+			public static int legendItemMarginBottom;
+			public static int legendItemMarginLeft;
+			public static int legendItemMarginRight;
+			public static int legendItemMarginTop;
+			public static int legendOrientation;
+			public static int legendTitleText;
+			public static int legendVisibility;
+			public static int majorScaleGridLineColor;
+			public static int majorScaleGridLineWidth;
+			public static int majorScaleLabelAlignment;
+			public static int majorScaleLabelBackground;
+			public static int majorScaleLabelFormat;
+			public static int majorScaleLabelMargin;
+			public static int majorScaleLabelStroke;
+			public static int majorScaleLabelStrokeWidth;
+			public static int majorScaleLabelTextColor;
+			public static int majorScaleLabelTextSize;
+			public static int majorScalePosition;
+			public static int majorScaleSelectedLabelBackground;
+			public static int majorScaleSelectedLabelMargin;
+			public static int majorScaleSelectedLabelStroke;
+			public static int majorScaleSelectedLabelStrokeWidth;
+			public static int majorScaleSelectedLabelTextColor;
+			public static int majorScaleSelectedLabelTextSize;
+			public static int majorScaleTickColor;
+			public static int majorScaleTickWidth;
+			public static int majorScaleVisibility;
+			public static int maximumValue;
+			public static int minimumValue;
+			public static int minorScaleGridLineColor;
+			public static int minorScaleGridLineWidth;
+			public static int minorScaleLabelAlignment;
+			public static int minorScaleLabelBackground;
+			public static int minorScaleLabelFormat;
+			public static int minorScaleLabelMargin;
+			public static int minorScaleLabelStroke;
+			public static int minorScaleLabelStrokeWidth;
+			public static int minorScaleLabelTextColor;
+			public static int minorScaleLabelTextSize;
+			public static int minorScalePosition;
+			public static int minorScaleSelectedLabelBackground;
+			public static int minorScaleSelectedLabelMargin;
+			public static int minorScaleSelectedLabelStroke;
+			public static int minorScaleSelectedLabelStrokeWidth;
+			public static int minorScaleSelectedLabelTextColor;
+			public static int minorScaleSelectedLabelTextSize;
+			public static int minorScaleTickColor;
+			public static int minorScaleTickWidth;
+			public static int minorScaleVisibility;
+			public static int overlayColor;
+			public static int rightThumbBackground;
+			public static int rightThumbHeight;
+			public static int rightThumbLineColor;
+			public static int rightThumbLineWidth;
+			public static int rightThumbStroke;
+			public static int rightThumbStrokeWidth;
+			public static int rightThumbWidth;
+			public static int rightTooltipBackground;
+			public static int rightTooltipMargin;
+			public static int rightTooltipStroke;
+			public static int rightTooltipStrokeWidth;
+			public static int rightTooltipTextColor;
+			public static int rightTooltipTextSize;
+			public static int showMajorGridLines;
+			public static int showMinorGridLines;
+			public static int titleBackgroundColor;
+			public static int titleColor;
+			public static int titlePaddingBottom;
+			public static int titlePaddingLeft;
+			public static int titlePaddingRight;
+			public static int titlePaddingTop;
+			public static int titleSize;
+			public static int titleText;
+			public static int tooltipDisplayMode;
+			public static int tooltipFormat;
+			public static int viewRangeEnd;
+			public static int viewRangeStart;
+			public static int xAxis;
+			public static int xAxisLineColor;
+			public static int xAxisLineWidth;
+			public static int xAxisMajorGridLineColor;
+			public static int xAxisMajorGridLineWidth;
+			public static int xAxisTitleBackgroundColor;
+			public static int xAxisTitleSize;
+			public static int xAxisTitleText;
+			public static int xAxisTitleTextColor;
+			public static int yAxis;
+			public static int yAxisLineColor;
+			public static int yAxisLineWidth;
+			public static int yAxisMajorGridLineColor;
+			public static int yAxisMajorGridLineWidth;
+			public static int yAxisTitleBackgroundColor;
+			public static int yAxisTitleSize;
+			public static int yAxisTitleText;
+			public static int yAxisTitleTextColor;
+		}
+		public partial class Id {
+			public static int always;
+			public static int annotationLayout;
+			public static int auto;
+			public static int axisLayout;
+			public static int bottom;
+			public static int bottom_labels;
+			public static int category;
+			public static int center;
+			public static int chartBehaviorLayout;
+			public static int chartLegendScrollView;
+			public static int content;
+			public static int custom;
+			public static int dataMarkerLayout;
+			public static int dateTime;
+			public static int dateTimeCategory;
+			public static int floating;
+			public static int gone;
+			public static int gridLineLayout;
+			public static int gridLinesLayout;
+			public static int horizontal;
+			public static int iconView;
+			public static int inside;
+			public static int label;
+			public static int left;
+			public static int legendHeader;
+			public static int legendItemsLayout;
+			public static int legendLayout;
+			public static int legendScrollView;
+			public static int legendViewGroup;
+			public static int logarithmic;
+			public static int metro;
+			public static int natural;
+			public static int none;
+			public static int numerical;
+			public static int onDemand;
+			public static int outside;
+			public static int pineapple;
+			public static int right;
+			public static int rootLayout;
+			public static int seriesLayout;
+			public static int stripLinesLayout;
+			public static int technicalIndicatorLayout;
+			public static int thumbLayout;
+			public static int titleLayout;
+			public static int tomatoSpectrum;
+			public static int top;
+			public static int top_labels;
+			public static int vertical;
+			public static int visible;
+		}
+		public partial class Layout {
+			public static int chart_layout;
+			public static int chart_legend;
+			public static int chart_legend_item;
+			public static int range_navigator_layout;
+		}
+		public partial class String {
+			public static int q;
+			public static int quarter;
+			public static int sfchart_close_label;
+			public static int sfchart_decrease_label;
+			public static int sfchart_high_label;
+			public static int sfchart_increase_label;
+			public static int sfchart_low_label;
+			public static int sfchart_maximum_label;
+			public static int sfchart_Median_label;
+			public static int sfchart_minimum_label;
+			public static int sfchart_open_label;
+			public static int sfchart_others_label;
+			public static int sfchart_Q1_label;
+			public static int sfchart_Q3_label;
+			public static int sfchart_total_label;
+			public static int w;
+			public static int week;
+		}
+		public partial class Styleable {
+			public static int[] SfChart;
+			public static int SfChart_colorPalette;
+			public static int SfChart_enableTrackball;
+			public static int SfChart_enableZooming;
+			public static int SfChart_legendDockPosition;
+			public static int SfChart_legendIconHeight;
+			public static int SfChart_legendIconWidth;
+			public static int SfChart_legendItemMarginBottom;
+			public static int SfChart_legendItemMarginLeft;
+			public static int SfChart_legendItemMarginRight;
+			public static int SfChart_legendItemMarginTop;
+			public static int SfChart_legendOrientation;
+			public static int SfChart_legendTitleText;
+			public static int SfChart_legendVisibility;
+			public static int SfChart_titleBackgroundColor;
+			public static int SfChart_titleColor;
+			public static int SfChart_titlePaddingBottom;
+			public static int SfChart_titlePaddingLeft;
+			public static int SfChart_titlePaddingRight;
+			public static int SfChart_titlePaddingTop;
+			public static int SfChart_titleSize;
+			public static int SfChart_titleText;
+			public static int SfChart_xAxis;
+			public static int SfChart_xAxisLineColor;
+			public static int SfChart_xAxisLineWidth;
+			public static int SfChart_xAxisMajorGridLineColor;
+			public static int SfChart_xAxisMajorGridLineWidth;
+			public static int SfChart_xAxisTitleBackgroundColor;
+			public static int SfChart_xAxisTitleSize;
+			public static int SfChart_xAxisTitleText;
+			public static int SfChart_xAxisTitleTextColor;
+			public static int SfChart_yAxis;
+			public static int SfChart_yAxisLineColor;
+			public static int SfChart_yAxisLineWidth;
+			public static int SfChart_yAxisMajorGridLineColor;
+			public static int SfChart_yAxisMajorGridLineWidth;
+			public static int SfChart_yAxisTitleBackgroundColor;
+			public static int SfChart_yAxisTitleSize;
+			public static int SfChart_yAxisTitleText;
+			public static int SfChart_yAxisTitleTextColor;
+			public static int[] SfDateTimeRangeNavigator;
+			public static int SfDateTimeRangeNavigator_deferredUpdateDelay;
+			public static int SfDateTimeRangeNavigator_deferredUpdateEnabled;
+			public static int SfDateTimeRangeNavigator_enableTooltip;
+			public static int SfDateTimeRangeNavigator_leftThumbBackground;
+			public static int SfDateTimeRangeNavigator_leftThumbHeight;
+			public static int SfDateTimeRangeNavigator_leftThumbLineColor;
+			public static int SfDateTimeRangeNavigator_leftThumbLineWidth;
+			public static int SfDateTimeRangeNavigator_leftThumbStroke;
+			public static int SfDateTimeRangeNavigator_leftThumbStrokeWidth;
+			public static int SfDateTimeRangeNavigator_leftThumbWidth;
+			public static int SfDateTimeRangeNavigator_leftTooltipBackgroundColor;
+			public static int SfDateTimeRangeNavigator_leftTooltipMargin;
+			public static int SfDateTimeRangeNavigator_leftTooltipStrokeColor;
+			public static int SfDateTimeRangeNavigator_leftTooltipStrokeWidth;
+			public static int SfDateTimeRangeNavigator_leftTooltipTextColor;
+			public static int SfDateTimeRangeNavigator_leftTooltipTextSize;
+			public static int SfDateTimeRangeNavigator_majorScaleGridLineColor;
+			public static int SfDateTimeRangeNavigator_majorScaleGridLineWidth;
+			public static int SfDateTimeRangeNavigator_majorScaleLabelAlignment;
+			public static int SfDateTimeRangeNavigator_majorScaleLabelBackground;
+			public static int SfDateTimeRangeNavigator_majorScaleLabelFormat;
+			public static int SfDateTimeRangeNavigator_majorScaleLabelMargin;
+			public static int SfDateTimeRangeNavigator_majorScaleLabelStroke;
+			public static int SfDateTimeRangeNavigator_majorScaleLabelStrokeWidth;
+			public static int SfDateTimeRangeNavigator_majorScaleLabelTextColor;
+			public static int SfDateTimeRangeNavigator_majorScaleLabelTextSize;
+			public static int SfDateTimeRangeNavigator_majorScalePosition;
+			public static int SfDateTimeRangeNavigator_majorScaleSelectedLabelBackground;
+			public static int SfDateTimeRangeNavigator_majorScaleSelectedLabelMargin;
+			public static int SfDateTimeRangeNavigator_majorScaleSelectedLabelStroke;
+			public static int SfDateTimeRangeNavigator_majorScaleSelectedLabelStrokeWidth;
+			public static int SfDateTimeRangeNavigator_majorScaleSelectedLabelTextColor;
+			public static int SfDateTimeRangeNavigator_majorScaleSelectedLabelTextSize;
+			public static int SfDateTimeRangeNavigator_majorScaleTickColor;
+			public static int SfDateTimeRangeNavigator_majorScaleTickWidth;
+			public static int SfDateTimeRangeNavigator_majorScaleVisibility;
+			public static int SfDateTimeRangeNavigator_maximumValue;
+			public static int SfDateTimeRangeNavigator_minimumValue;
+			public static int SfDateTimeRangeNavigator_minorScaleGridLineColor;
+			public static int SfDateTimeRangeNavigator_minorScaleGridLineWidth;
+			public static int SfDateTimeRangeNavigator_minorScaleLabelAlignment;
+			public static int SfDateTimeRangeNavigator_minorScaleLabelBackground;
+			public static int SfDateTimeRangeNavigator_minorScaleLabelFormat;
+			public static int SfDateTimeRangeNavigator_minorScaleLabelMargin;
+			public static int SfDateTimeRangeNavigator_minorScaleLabelStroke;
+			public static int SfDateTimeRangeNavigator_minorScaleLabelStrokeWidth;
+			public static int SfDateTimeRangeNavigator_minorScaleLabelTextColor;
+			public static int SfDateTimeRangeNavigator_minorScaleLabelTextSize;
+			public static int SfDateTimeRangeNavigator_minorScalePosition;
+			public static int SfDateTimeRangeNavigator_minorScaleSelectedLabelBackground;
+			public static int SfDateTimeRangeNavigator_minorScaleSelectedLabelMargin;
+			public static int SfDateTimeRangeNavigator_minorScaleSelectedLabelStroke;
+			public static int SfDateTimeRangeNavigator_minorScaleSelectedLabelStrokeWidth;
+			public static int SfDateTimeRangeNavigator_minorScaleSelectedLabelTextColor;
+			public static int SfDateTimeRangeNavigator_minorScaleSelectedLabelTextSize;
+			public static int SfDateTimeRangeNavigator_minorScaleTickColor;
+			public static int SfDateTimeRangeNavigator_minorScaleTickWidth;
+			public static int SfDateTimeRangeNavigator_minorScaleVisibility;
+			public static int SfDateTimeRangeNavigator_overlayColor;
+			public static int SfDateTimeRangeNavigator_rightThumbBackground;
+			public static int SfDateTimeRangeNavigator_rightThumbHeight;
+			public static int SfDateTimeRangeNavigator_rightThumbLineColor;
+			public static int SfDateTimeRangeNavigator_rightThumbLineWidth;
+			public static int SfDateTimeRangeNavigator_rightThumbStroke;
+			public static int SfDateTimeRangeNavigator_rightThumbStrokeWidth;
+			public static int SfDateTimeRangeNavigator_rightThumbWidth;
+			public static int SfDateTimeRangeNavigator_rightTooltipBackground;
+			public static int SfDateTimeRangeNavigator_rightTooltipMargin;
+			public static int SfDateTimeRangeNavigator_rightTooltipStroke;
+			public static int SfDateTimeRangeNavigator_rightTooltipStrokeWidth;
+			public static int SfDateTimeRangeNavigator_rightTooltipTextColor;
+			public static int SfDateTimeRangeNavigator_rightTooltipTextSize;
+			public static int SfDateTimeRangeNavigator_showMajorGridLines;
+			public static int SfDateTimeRangeNavigator_showMinorGridLines;
+			public static int SfDateTimeRangeNavigator_tooltipDisplayMode;
+			public static int SfDateTimeRangeNavigator_tooltipFormat;
+			public static int SfDateTimeRangeNavigator_viewRangeEnd;
+			public static int SfDateTimeRangeNavigator_viewRangeStart;
+		}
+	}
+}
+
+namespace Syncfusion.SfDataGrid.Android {
+	public partial class Resource {
+		public partial class Attribute {
+			public static int allowDraggingColumn;
+			public static int allowDraggingRow;
+			public static int allowEditing;
+			public static int allowGroupExpandCollapse;
+			public static int allowLoadMore;
+			public static int allowMultiSorting;
+			public static int allowNull;
+			public static int allowPullToRefresh;
+			public static int allowResizingColumn;
+			public static int allowSorting;
+			public static int allowSwiping;
+			public static int allowTriStateSorting;
+			public static int alternationCount;
+			public static int autoExpandGroups;
+			public static int autoGenerateColumns;
+			public static int borderColor;
+			public static int columnSizer;
+			public static int culture;
+			public static int editorSelectionBehavior;
+			public static int editTapAction;
+			public static int enableGroupSeparator;
+			public static int fontSize;
+			public static int frozenColumnsCount;
+			public static int frozenRowsCount;
+			public static int gridRowHeight;
+			public static int gridSelectionMode;
+			public static int groupingMode;
+			public static int headerRowHeight;
+			public static int indentColumnWidth;
+			public static int isBusy;
+			public static int loadMorePosition;
+			public static int loadMoreText;
+			public static int maximumDecimalDigits;
+			public static int maxSwipeOffset;
+			public static int numberFormat;
+			public static int numericButtonBackground;
+			public static int numericButtonCount;
+			public static int numericTextBoxValue;
+			public static int orientation;
+			public static int pageCount;
+			public static int pageSize;
+			public static int parsingMode;
+			public static int percentDisplayMode;
+			public static int resizingMode;
+			public static int rowHeaderWidth;
+			public static int scrollingMode;
+			public static int selectAllOnFocus;
+			public static int selectedIndex;
+			public static int selectionForeground;
+			public static int showRowHeader;
+			public static int sortTapAction;
+			public static int useOnDemandPaging;
+			public static int valueChangeMode;
+			public static int verticalOverScrollMode;
+			public static int watermark;
+			public static int watermarkColor;
+		}
+		public partial class Drawable {
+			public static int Ascending;
+			public static int Descending;
+			public static int DragDown;
+			public static int DragUp;
+			public static int Drag_and_Drop_Icon;
+			public static int error2;
+			public static int FirstPageIcon;
+			public static int GroupCollapse;
+			public static int GroupExpander;
+			public static int GroupIcon_Android;
+			public static int LastPageIcon;
+			public static int NextPageIcon;
+			public static int PrevPageIcon;
+			public static int ResizingIcon;
+			public static int Sort;
+			public static int SortDescending;
+		}
+		public partial class Id {
+			public static int auto;
+			public static int bottom;
+			public static int bounce;
+			public static int compute;
+			public static int decimalMode;
+			public static int doubleMode;
+			public static int doubleTap;
+			public static int horizontal;
+			public static int lastCoulmnFill;
+			public static int line;
+			public static int moveLast;
+			public static int multiple;
+			public static int none;
+			public static int onKeyFocus;
+			public static int onLostFocus;
+			public static int onMoved;
+			public static int onTap;
+			public static int onTouchUp;
+			public static int pixel;
+			public static int pixelLine;
+			public static int selectAll;
+			public static int single;
+			public static int singleDeSelect;
+			public static int singleTap;
+			public static int star;
+			public static int top;
+			public static int value;
+			public static int vertical;
+		}
+		public partial class Layout {
+			public static int ScrollViewer;
+		}
+		public partial class String {
+			public static int library_name;
+		}
+		public partial class Styleable {
+			public static int[] SfDataGrid;
+			public static int SfDataGrid_allowDraggingColumn;
+			public static int SfDataGrid_allowDraggingRow;
+			public static int SfDataGrid_allowEditing;
+			public static int SfDataGrid_allowGroupExpandCollapse;
+			public static int SfDataGrid_allowLoadMore;
+			public static int SfDataGrid_allowMultiSorting;
+			public static int SfDataGrid_allowPullToRefresh;
+			public static int SfDataGrid_allowResizingColumn;
+			public static int SfDataGrid_allowSorting;
+			public static int SfDataGrid_allowSwiping;
+			public static int SfDataGrid_allowTriStateSorting;
+			public static int SfDataGrid_alternationCount;
+			public static int SfDataGrid_autoExpandGroups;
+			public static int SfDataGrid_autoGenerateColumns;
+			public static int SfDataGrid_columnSizer;
+			public static int SfDataGrid_editorSelectionBehavior;
+			public static int SfDataGrid_editTapAction;
+			public static int SfDataGrid_frozenColumnsCount;
+			public static int SfDataGrid_frozenRowsCount;
+			public static int SfDataGrid_gridRowHeight;
+			public static int SfDataGrid_gridSelectionMode;
+			public static int SfDataGrid_groupingMode;
+			public static int SfDataGrid_headerRowHeight;
+			public static int SfDataGrid_indentColumnWidth;
+			public static int SfDataGrid_isBusy;
+			public static int SfDataGrid_loadMorePosition;
+			public static int SfDataGrid_loadMoreText;
+			public static int SfDataGrid_maxSwipeOffset;
+			public static int SfDataGrid_resizingMode;
+			public static int SfDataGrid_rowHeaderWidth;
+			public static int SfDataGrid_scrollingMode;
+			public static int SfDataGrid_selectedIndex;
+			public static int SfDataGrid_showRowHeader;
+			public static int SfDataGrid_sortTapAction;
+			public static int SfDataGrid_verticalOverScrollMode;
+			public static int[] SfDataPager;
+			public static int SfDataPager_numericButtonBackground;
+			public static int SfDataPager_numericButtonCount;
+			public static int SfDataPager_orientation;
+			public static int SfDataPager_pageCount;
+			public static int SfDataPager_pageSize;
+			public static int SfDataPager_selectionForeground;
+			public static int SfDataPager_useOnDemandPaging;
+			public static int[] SfNumericTextBox;
+			public static int SfNumericTextBox_allowNull;
+			public static int SfNumericTextBox_borderColor;
+			public static int SfNumericTextBox_culture;
+			public static int SfNumericTextBox_enableGroupSeparator;
+			public static int SfNumericTextBox_fontSize;
+			public static int SfNumericTextBox_maximumDecimalDigits;
+			public static int SfNumericTextBox_numberFormat;
+			public static int SfNumericTextBox_numericTextBoxValue;
+			public static int SfNumericTextBox_parsingMode;
+			public static int SfNumericTextBox_percentDisplayMode;
+			public static int SfNumericTextBox_selectAllOnFocus;
+			public static int SfNumericTextBox_valueChangeMode;
+			public static int SfNumericTextBox_watermark;
+			public static int SfNumericTextBox_watermarkColor;
+		}
+	}
+}
+
+namespace Com.Syncfusion.Numerictextbox {
+	public partial class Resource {
+		public partial class Attribute {
+			public static int allowNull;
+			public static int borderColor;
+			public static int culture;
+			public static int enableGroupSeparator;
+			public static int fontSize;
+			public static int maximumDecimalDigits;
+			public static int numberFormat;
+			public static int numericTextBoxValue;
+			public static int parsingMode;
+			public static int percentDisplayMode;
+			public static int selectAllOnFocus;
+			public static int valueChangeMode;
+			public static int watermark;
+			public static int watermarkColor;
+		}
+		public partial class Id {
+			public static int compute;
+			public static int decimalMode;
+			public static int doubleMode;
+			public static int onKeyFocus;
+			public static int onLostFocus;
+			public static int value;
+		}
+		public partial class String {
+			public static int library_name;
+		}
+		public partial class Styleable {
+			public static int[] SfNumericTextBox;
+			public static int SfNumericTextBox_allowNull;
+			public static int SfNumericTextBox_borderColor;
+			public static int SfNumericTextBox_culture;
+			public static int SfNumericTextBox_enableGroupSeparator;
+			public static int SfNumericTextBox_fontSize;
+			public static int SfNumericTextBox_maximumDecimalDigits;
+			public static int SfNumericTextBox_numberFormat;
+			public static int SfNumericTextBox_numericTextBoxValue;
+			public static int SfNumericTextBox_parsingMode;
+			public static int SfNumericTextBox_percentDisplayMode;
+			public static int SfNumericTextBox_selectAllOnFocus;
+			public static int SfNumericTextBox_valueChangeMode;
+			public static int SfNumericTextBox_watermark;
+			public static int SfNumericTextBox_watermarkColor;
+		}
+	}
+}
