@@ -61,7 +61,7 @@ namespace Phone
                     case "pick": Pick((AdapterView)Find(arg), int.Parse(parts[2])); break;
                     case "menu": Menu(arg); break;
                     case "press": Press(line.Trim().Substring(6)); break;
-                    case "fling": Gesture(arg == "left" ? 600 : 100, arg == "left" ? 100 : 600); break;
+                    case "fling": Gesture(arg == "left" ? 700 : 100, arg == "left" ? 100 : 700); break;
                     case "tap": Gesture(300, 300); break;
                     case "back": Back(); break;
                     case "start": Platform.StartActivity(Application.Context, new Intent(Application.Context, app.GetTypes().First(t => t.Name == arg))); break;

@@ -281,7 +281,7 @@ namespace DpBoxReader
 			{
 				setRadioGroup(MyXml.SensorType);
 				TxtSn.Text = MyXml.SensorSN;
-				if (MyXml.GetSelectedDPType() == "DMP")
+				if (MyXml.SensorType == "DMP")
 				{
                     TxtD1a.Text = MyXml.D1a;
                     TxtD1b.Text = MyXml.D1b;

@@ -100,7 +100,7 @@ namespace Android.Content.Res
     {
         internal static readonly Resources Instance = new Resources();
         public string GetString(int id) => Platform.GetString(id) ?? throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
-        public int GetColor(int id) => Android.Graphics.Color.Gray.ToArgb();
+        public int GetColor(int id) => Platform.GetColor(id);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable(id);
         public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
         public Configuration Configuration { get; } = new Configuration();
@@ -152,6 +152,7 @@ namespace Android.App
         internal Result ResultCode = Result.Canceled;
         internal Intent ResultData;
         internal bool created, finished;
+        readonly int generation = Platform.Generation;
         View content;
         public Menu OptionsMenu;
 
@@ -199,7 +200,8 @@ namespace Android.App
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void StartActivityForResult(Intent intent, int requestCode) => Platform.StartActivity(this, intent, requestCode);
         public virtual void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
-        public void RunOnUiThread(Action action) { if (Platform.OnUiThread) action(); else Platform.Post(action); }
+        // an activity of an earlier phone run (a timer left running) no longer reaches the screen
+        public void RunOnUiThread(Action action) { if (Platform.OnUiThread) action(); else if (generation == Platform.Generation) Platform.Post(action); }
         public void InvalidateOptionsMenu() => BuildMenu();
         public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
         public Android.Content.PM.Permission CheckSelfPermission(string permission) => Platform.Granted.Contains(permission) ? Permission.Granted : Permission.Denied;

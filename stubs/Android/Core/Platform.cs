@@ -23,6 +23,7 @@ namespace Android.Stubs
         public static readonly List<string> Messages = new List<string>();
         public static readonly HashSet<string> Granted = new HashSet<string>();
         public static int UiThreadId = Thread.CurrentThread.ManagedThreadId;
+        public static int Generation;
         static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
 
         public static Activity Top => Stack.Count > 0 ? Stack[Stack.Count - 1] : null;
@@ -36,6 +37,7 @@ namespace Android.Stubs
             lock (Messages) Messages.Clear();
             while (queue.TryTake(out _)) { }
             StoragePath = Path.GetFullPath(storage);
+            Generation++;
             UiThreadId = Thread.CurrentThread.ManagedThreadId;
         }
 
@@ -73,6 +75,15 @@ namespace Android.Stubs
             var file = Path.Combine(ResourcesDir ?? "", "values", "Strings.xml");
             if (name == null || !File.Exists(file)) return null;
             return XDocument.Load(file).Root.Elements("string").FirstOrDefault(e => (string)e.Attribute("name") == name)?.Value;
+        }
+
+        public static int GetColor(int id)
+        {
+            var name = ResourceName("Color", id);
+            var file = Path.Combine(ResourcesDir ?? "", "values", "colors.xml");
+            var value = name == null || !File.Exists(file) ? null : XDocument.Load(file).Root.Elements("color").FirstOrDefault(e => (string)e.Attribute("name") == name)?.Value;
+            if (value == null) throw new Android.Content.Res.Resources.NotFoundException("Color resource ID #0x" + id.ToString("x"));
+            return Android.Graphics.Color.ParseColor(value).ToArgb();
         }
 
         public static string[] GetStringArray(int id)

@@ -208,7 +208,7 @@ namespace Android.Widget
             foreach (var r in Children.OfType<RadioButton>()) if (r != button) r.Checked = false;
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(button.Id));
         }
-        public new class CheckedChangeEventArgs : EventArgs
+        public class CheckedChangeEventArgs : EventArgs
         {
             public CheckedChangeEventArgs(int checkedId) { CheckedId = checkedId; }
             public int CheckedId { get; }

@@ -86,7 +86,7 @@ namespace Com.Syncfusion.Charts
         public List<(double X, double Y)> Points()
         {
             var points = new List<(double X, double Y)>();
-            if (ItemsSource == null) return points;
+            if (ItemsSource == null || XBindingPath == null || YBindingPath == null) return points;
             foreach (var item in ItemsSource.Cast<object>().ToList())
                 points.Add((Convert.ToDouble(item.GetType().GetProperty(XBindingPath)?.GetValue(item)), Convert.ToDouble(item.GetType().GetProperty(YBindingPath)?.GetValue(item))));
             return points;
