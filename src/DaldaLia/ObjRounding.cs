@@ -556,16 +556,14 @@ namespace DpBoxReader
                         break;
                     case "MPa":
                         
-                        Value = (float)System.Math.Round(Convert.ToDouble(Value / 1000), 1);
+                        Value = (float)System.Math.Round(Convert.ToDouble(Value), 1);
                         break;
                     case "bar":
                         
-                        Value = Value * 0.01f;
                         Value = (float)System.Math.Round(Convert.ToDouble(Value), 2);
                         break;
                     case "psi":
                         
-                        Value = Value * 0.145038f;
                         Value = (float)System.Math.Round(Convert.ToDouble(Value), 1);
                         break;
 

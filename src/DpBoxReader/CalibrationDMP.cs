@@ -462,8 +462,6 @@ namespace DpBoxReader
                 MyDmpGrid.ClearDataGrid();
                 MyDmpGridAll.ClearDataGrid();
 
-                InitializeChart(MyRounding.Axis);
-
                 DataSent = false;
                 ConnectionChk = 0;
                 InitialReading = true;
@@ -473,6 +471,7 @@ namespace DpBoxReader
 
                 Data = new ObservableCollection<ChartDataItem>();
                 dataTemp = new ObservableCollection<ChartDataItem>();
+                InitializeChart(MyRounding.Axis);
 
                 StartTimer();
             }
@@ -980,7 +979,7 @@ namespace DpBoxReader
             {
                 RunOnUiThread(() =>
                 {
-                    MyDmpGrid.AddLine(" ", MyMod.OldPressureReading.ToString(), MyMod.OldD1.ToString(), MyMod.OldD2.ToString(), MyMod.OldD3.ToString(), MyMod.DAvg.ToString(), MyMod.OldTimeStamp, MyMod.OldTemperature.ToString());
+                    MyDmpGrid.AddLine(" ", MyMod.OldPressureReading.ToString(), MyMod.OldD1.ToString(), MyMod.OldD2.ToString(), MyMod.OldD3.ToString(), MyMod.OldDAvg.ToString(), MyMod.OldTimeStamp, MyMod.OldTemperature.ToString());
                     MyDmpGrid.ScrollToBottom();
                 });
             }
@@ -1286,9 +1285,9 @@ namespace DpBoxReader
                                     }
 
 
+                                    RefCoilErrTimer++;
                                     if (RefCoilErrTimer > 60)
                                     {
-                                        RefCoilErrTimer++;
 
                                         Android.Media.ToneGenerator toneG = new Android.Media.ToneGenerator(Android.Media.Stream.Alarm, 75);
                                         toneG.StartTone(Android.Media.Tone.CdmaEmergencyRingback, 250);

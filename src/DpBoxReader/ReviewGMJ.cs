@@ -81,6 +81,7 @@ namespace DpBoxReader
             SetContentView(Resource.Layout.activity_reviewgmj);
             
             mToolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbarreviewgmj);
+            SetSupportActionBar(mToolbar);
             chart = FindViewById<SfChart>(Resource.Id.chart);
 
             mToolbar.SetNavigationIcon(Resource.Drawable.back);

@@ -426,6 +426,8 @@ namespace DpBoxReader
             sfChart1.Series.Clear();
             SetLegendVisible(false, "#000000");
             lineSeries1 = new LineSeries();
+            lineSeries1.XBindingPath = "xValue";
+            lineSeries1.YBindingPath = "yValue";
 
             switch (SensorNumber)
             {

@@ -59,7 +59,7 @@ namespace DpBoxReader
 
                 GridTextColumn Pressior = new()
                 {
-                    MappingName = "Pressior",
+                    MappingName = "Pressure",
                     HeaderText = "P(" + PressureUnit + ")"
                 };
 

@@ -30,7 +30,9 @@ namespace Phone
         }
 
         public Activity Top => Platform.Top;
-        public Dialog Dialog => Platform.Dialogs.LastOrDefault();
+        public Dialog Dialog => Shown.LastOrDefault();
+        // a dialog shows over its own activity's window, not over an activity started after it
+        IEnumerable<Dialog> Shown => Platform.Dialogs.Where(d => !(d.Context is Activity a) || a == Top).ToList();
 
         public T View<T>(string id) where T : View => (T)Find(id);
 
@@ -56,7 +58,7 @@ namespace Phone
                     case "screen": break;
                     case "click": case "check": Find(arg).PerformClick(); break;
                     case "longclick": Find(arg).PerformLongClick(); break;
-                    case "type": ((TextView)Find(arg)).Text = rest; break;
+                    case "type": Type(Find(arg), rest); break;
                     case "done": ((TextView)Find(arg)).OnEditorAction(Android.Views.InputMethods.ImeAction.Done); break;
                     case "pick": Pick((AdapterView)Find(arg), int.Parse(parts[2])); break;
                     case "menu": Menu(arg); break;
@@ -74,6 +76,14 @@ namespace Phone
             return Screen();
         }
 
+        // a picker takes its date (yyyy-MM-dd) or time (HH:mm) as the user scrolls it there
+        void Type(View v, string text)
+        {
+            if (v is DatePicker d) d.DateTime = DateTime.ParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+            else if (v is TimePicker t) { var hm = text.Split(':'); t.Hour = int.Parse(hm[0]); t.Minute = int.Parse(hm[1]); }
+            else ((TextView)v).Text = text;
+        }
+
         void Pick(AdapterView list, int n)
         {
             if (list is Spinner s) s.SetSelection(n);
@@ -83,6 +93,7 @@ namespace Phone
         void Menu(string id)
         {
             var top = Top;
+            if (id == "home" && top is Android.Support.V7.App.AppCompatActivity ac && ac.SupportActionBar == null) throw new ArgumentException("no action bar: the toolbar's home does nothing");
             IMenuItem item = id == "home" ? new MenuItem(Android.Resource.Id.Home, "home") : top.OptionsMenu?.FindItem(Platform.ResourceId("Id", id));
             if (item == null) throw new ArgumentException("no menu item " + id);
             top.OnOptionsItemSelected(item);
@@ -123,7 +134,7 @@ namespace Phone
                         sb.AppendLine("  menu " + (Platform.ResourceName("Id", i.ItemId) ?? i.ItemId.ToString()) + " \"" + i.Title + "\"" + Icon(i.Icon));
                 if (top.ContentView != null) Describe(top.ContentView, sb, "  ", false);
             }
-            foreach (var d in Platform.Dialogs)
+            foreach (var d in Shown)
             {
                 sb.AppendLine("[dialog] " + d.Title + (d.Message != null ? "\n  " + d.Message : ""));
                 if (d.View != null) Describe(d.View, sb, "  ", false);

@@ -503,7 +503,7 @@ namespace DpBoxReader
                 if (!IsNumeric(TxtD3e.Text))
                     FormIsComplete = false;
             }
-			else
+			else if (InstrumentType != "Goodman Jack")
 			{
 				if (!IsNumeric(VareTxtVolM.Text))
 				{

@@ -439,6 +439,8 @@ namespace DpBoxReader
                 MyDmpGrid.ClearDataGrid();
                 MyDmpGridAll.ClearDataGrid();
                 InitializeChart(MyRounding.Axis);
+                ChartExt.Series.Clear();
+                InitExtChartSeries();
                 MyCsv.OpenFile("Field", MyXml.GetFieldTestIDName(MyXml.GetSelectedDP(), MyXml.GetSelectedProbe(), true), StrDpBoxSN);
                 MyCsv.WriteLine("Field", MyXml.GetFieldTestIDName(MyXml.GetSelectedDP(), MyXml.GetSelectedProbe(), true), ";Pressure;D1;D2;D3;D Average;Timestamp;CR300 Temperature");
                 MyCsv.WriteLine("Field", MyXml.GetFieldTestIDName(MyXml.GetSelectedDP(), MyXml.GetSelectedProbe(), true), "L;" + MyRounding.PressureUnit + ";(" + MyRounding.DisplacementUnit + ");(" + MyRounding.DisplacementUnit + ");(" + MyRounding.DisplacementUnit + ");(" + MyRounding.DisplacementUnit + ");HH:MM:SS;Celcius");
@@ -643,15 +645,15 @@ namespace DpBoxReader
                 D1 = Gbl.InitLineSeries("", "xValue", "yValue", "#003c6f", "#FEBE17", "#003c6f", false);
                 D1.LegendIcon = ChartLegendIcon.SeriesType;
                 D1.ItemsSource = DataD1;
-                chart.Series.Add(D1);
+                ChartExt.Series.Add(D1);
                 D2 = Gbl.InitLineSeries("", "xValue", "yValue", "#800080", "#FEBE17", "#800080", false);
                 D2.LegendIcon = ChartLegendIcon.SeriesType;
                 D2.ItemsSource = DataD2;
-                chart.Series.Add(D2);
+                ChartExt.Series.Add(D2);
                 D3 = Gbl.InitLineSeries("", "xValue", "yValue", "#FFA500", "#FEBE17", "#FFA500", false);
                 D3.LegendIcon = ChartLegendIcon.SeriesType;
                 D3.ItemsSource = DataD3;
-                chart.Series.Add(D3);
+                ChartExt.Series.Add(D3);
             }
             catch (System.Exception)
             {
@@ -895,7 +897,7 @@ namespace DpBoxReader
             {
                 RunOnUiThread(() =>
                 {
-                    MyDmpGrid.AddLine(" ", MyMod.OldPressureReading.ToString(), MyMod.OldD1.ToString(), MyMod.OldD2.ToString(), MyMod.OldD3.ToString(), MyMod.DAvg.ToString(), MyMod.OldTimeStamp, MyMod.OldTemperature.ToString());
+                    MyDmpGrid.AddLine(" ", MyMod.OldPressureReading.ToString(), MyMod.OldD1.ToString(), MyMod.OldD2.ToString(), MyMod.OldD3.ToString(), MyMod.OldDAvg.ToString(), MyMod.OldTimeStamp, MyMod.OldTemperature.ToString());
                     MyDmpGrid.ScrollToBottom();
                 });
             }
@@ -1185,10 +1187,10 @@ namespace DpBoxReader
                                         alertRefErr.Create().Show();
                                         RefCoilErrBool = true;
                                     }
+                                    RefCoilErrTimer++;
                                     if (RefCoilErrTimer > 60)
                                     {
 
-                                        RefCoilErrTimer++;
                                         ToneGenerator toneGen1 = new ToneGenerator(Stream.Alarm, 75);
                                         toneGen1.StartTone(Tone.CdmaEmergencyRingback, 250);
                                     }
@@ -1306,7 +1308,6 @@ namespace DpBoxReader
                         alertconnect.SetMessage("This will End the Current FieldTest");
                         alertconnect.SetPositiveButton("End FieldTest", (s, e) =>
                         {
-                            UpDateContact();
                             FieldTestExit(true);
                         });
                         alertconnect.SetNegativeButton("Continue FieldTest", (s, e) =>

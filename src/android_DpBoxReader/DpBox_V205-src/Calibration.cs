@@ -284,7 +284,7 @@ namespace DpBoxReader
             PrgbCal.Progress = 0;
 
 
-            if (seltype == "TEXAM")
+            if (MyXml.GetSelectedDPType() == "TEXAM")
             {
                 MyXml.IncrementUtilization(selprobe);
             }
@@ -329,6 +329,7 @@ namespace DpBoxReader
 
                 TxtCalLabel.Text = "Start Calibration";
                 StopCalibration.SetImageResource(Resource.Drawable.ic_action_play);
+                chart.Series.Clear();
                 InitializeChart(MyRounding.Axis);
 
                 CalibrationExit(false);
@@ -527,7 +528,7 @@ namespace DpBoxReader
                 MyCsv.WriteLine("Calibration", MyXml.GetFieldCalIDName(seltype, selprobe, true), "Timestamp;Volume;Pressure;CR300 Temperature");
                 MyCsv.WriteLine("Calibration", MyXml.GetFieldCalIDName(seltype, selprobe, true), "YYYY-MM-DD HH:MM:SS;" + VolumeUnit + ";" + PressureUnit + ";Celcius");
 
-                if (seltype == "TEXAM")
+                if (MyXml.GetSelectedDPType() == "TEXAM")
                 {
                     MyXml.IncrementUtilization(selprobe);
                 }

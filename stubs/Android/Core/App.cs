@@ -244,6 +244,7 @@ namespace Android.App
     {
         protected readonly Context context;
         public Dialog(Context context) { this.context = context; }
+        public Context Context => context;
         public bool IsShowing => Platform.Dialogs.Contains(this);
         public string Title { get; protected set; }
         public string Message { get; protected set; }

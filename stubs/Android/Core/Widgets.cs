@@ -28,7 +28,7 @@ namespace Android.Widget
             {
                 var before = text;
                 text = value ?? "";
-                if (before != text) OnTextChanged(before);
+                OnTextChanged(before);     // as Android's setText: watchers hear every set, same text or not
             }
         }
         public string Hint { get; set; }
@@ -215,8 +215,9 @@ namespace Android.Widget
         }
     }
 
-    public class DatePicker : FrameLayout
+    public class DatePicker : FrameLayout, IDescribed
     {
+        public IEnumerable<string> Describe() { yield return "date " + DateTime.ToString("yyyy-MM-dd"); }
         public DatePicker(Context context) : base(context) { var n = DateTime.Now; Year = n.Year; Month = n.Month - 1; DayOfMonth = n.Day; }
         public int Year { get; private set; }
         public int Month { get; private set; }
@@ -226,8 +227,9 @@ namespace Android.Widget
         public void Init(int year, int monthOfYear, int dayOfMonth, object listener) => UpdateDate(year, monthOfYear, dayOfMonth);
     }
 
-    public class TimePicker : FrameLayout
+    public class TimePicker : FrameLayout, IDescribed
     {
+        public IEnumerable<string> Describe() { yield return "time " + Hour.ToString("00") + ":" + Minute.ToString("00"); }
         public TimePicker(Context context) : base(context) { var n = DateTime.Now; Hour = n.Hour; Minute = n.Minute; }
         public int Hour { get; set; }
         public int Minute { get; set; }

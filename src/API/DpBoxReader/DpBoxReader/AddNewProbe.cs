@@ -168,14 +168,14 @@ namespace DpBoxReader
 				
 				if (MyXml.ProbeModified){
 					if(NewSN == MyXml.ProbeSN){
-						MyXml.ReplaceProbe (MyXml.ProbeType , MyXml.ProbeSN, NewRdoText, NewSN, MyXml.GetProbeUtilization(MyXml.GetSelectedProbe()));
+						MyXml.ReplaceProbe (MyXml.ProbeType , MyXml.ProbeSN, NewRdoText, NewSN, MyXml.GetProbeUtilization(MyXml.ProbeSN));
 						MyXml.SetProbeLIstSaveFlag (true);
 						Intent goProbeLIst = new Intent(this, typeof(ProbeList));
 						StartActivity (goProbeLIst);
 						this.Finish ();
 					}else{
 						if (MyXml.UniqueSerialNumProbe (NewSN)){
-							MyXml.ReplaceProbe (MyXml.ProbeType , MyXml.ProbeSN, NewRdoText, NewSN, MyXml.GetProbeUtilization(MyXml.GetSelectedProbe()));
+							MyXml.ReplaceProbe (MyXml.ProbeType , MyXml.ProbeSN, NewRdoText, NewSN, MyXml.GetProbeUtilization(MyXml.ProbeSN));
 							MyXml.SetProbeLIstSaveFlag (true);
 							Intent goProbeLIst = new Intent(this, typeof(ProbeList));
 							StartActivity (goProbeLIst);

@@ -349,7 +349,7 @@ namespace DpBoxReader
 
             StopFieldTest.SetImageResource(Resource.Drawable.StopTest);
 
-            if (SelectedDP == "TEXAM")
+            if (MyXml.GetSelectedDPType() == "TEXAM")
             {
                 MyXml.IncrementUtilization(SelectedProbe);
             }
@@ -551,7 +551,7 @@ namespace DpBoxReader
 
                 ClearAllLabel();
 
-                if (SelectedDP == "TEXAM")
+                if (MyXml.GetSelectedDPType() == "TEXAM")
                 {
                     MyXml.IncrementUtilization(SelectedProbe);
                 }

@@ -224,6 +224,7 @@ namespace DpBoxReader
                 MyGlobal.SetValue("FileType", FileType);
 
                 
+                pd.Hide();
                 switch (MyCSV.FileType(selectedFromList, FileType))
                 {
                     case "TEXAM":

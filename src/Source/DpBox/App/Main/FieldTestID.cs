@@ -224,7 +224,7 @@ namespace DpBoxReader
 			Fluid.Text						= MyTest.Fluid;
 			if (InstrumentType == "GOODMAN JACK") {
 				var round			= new ObjRounding ("");
-				MesureUNit.Text		= round.PressureUnit + ", " + round.DisplacementUnit;
+				MesureUNit.Text		= MUNit;
 			} else {
 				MesureUNit.Text			= MUNit;
 			}
@@ -269,7 +269,7 @@ namespace DpBoxReader
 			
 			if (InstrumentType == "GOODMAN JACK") {
 				var round			= new ObjRounding ("");
-				MesureUNit.Text		= round.PressureUnit + ", " + round.DisplacementUnit;
+				MesureUNit.Text		= MyXml.GetSelectMUnits();
 			} else {
 				MesureUNit.Text		= MyXml.GetSelectMUnits();
 			}

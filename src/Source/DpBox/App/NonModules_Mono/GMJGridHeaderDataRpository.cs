@@ -11,9 +11,9 @@ namespace DpBoxReader
             var model = new GMJGridModel
             {
                 Timestamp = "Timestamp",
-                Near = "Near " + DisplacementUnit + ")",
-                Far = "Far " + DisplacementUnit + ")",
-                Pressure = "Pressure " + PressureUnit + ")"
+                Near = "Near (" + DisplacementUnit + ")",
+                Far = "Far (" + DisplacementUnit + ")",
+                Pressure = "Pressure (" + PressureUnit + ")"
             };
 
             collectionOfData.Add(model);
