@@ -42,25 +42,6 @@ namespace DpBoxReader.Tests
             return screen;
         }
 
-        static string Text(PhoneDriver phone, string id) => phone.View<TextView>(id).Text;
-        static bool Shown(PhoneDriver phone, string id) => phone.View<View>(id).Visibility == ViewStates.Visible;
-
-        // the non-blank rows of the last grid printed under a view, cells joined by ';'
-        static List<string> Rows(string screen, string id)
-        {
-            var lines = screen.Split('\n');
-            int i = Array.FindIndex(lines, l => l.TrimStart().StartsWith(id + " "));
-            int indent = lines[i].Length - lines[i].TrimStart().Length;
-            var rows = new List<string>();
-            for (i++; i < lines.Length && lines[i].Length - lines[i].TrimStart().Length > indent; i++)
-            {
-                var t = lines[i].Trim();
-                if (t.StartsWith("grid columns:")) rows.Clear();
-                else if (t.StartsWith("grid row ") && t.Substring(t.IndexOf(':') + 1).Trim(' ', '|') != "")
-                    rows.Add(string.Join(";", t.Substring(t.IndexOf(':') + 1).Split('|').Select(c => c.Trim())));
-            }
-            return rows;
-        }
 
         static string Setting(string path)
         {

@@ -67,8 +67,6 @@ namespace DpBoxReader.Tests
             return phone.Do("click imgDataFilesBottom");
         }
 
-        static string Text(PhoneDriver phone, string id) => phone.View<TextView>(id).Text;
-        static bool Shown(PhoneDriver phone, string id) => phone.View<View>(id).Visibility == ViewStates.Visible;
         static string Points(PhoneDriver phone, string chart, int series) =>
             string.Join(" ", phone.View<SfChart>(chart).Series[series].Points().Select(p => Math.Round(p.X, 2) + "," + Math.Round(p.Y, 2)));
 

@@ -36,25 +36,6 @@ namespace DpBoxReader.Tests
             return screen;
         }
 
-        static string Text(PhoneDriver phone, string id) => phone.View<TextView>(id).Text;
-        static bool Shown(PhoneDriver phone, string id) => phone.View<View>(id).Visibility == ViewStates.Visible;
-
-        // the rows of the last grid printed under a view, blank rows left out
-        static List<string> Rows(string screen, string id)
-        {
-            var lines = screen.Split('\n');
-            int i = Array.FindIndex(lines, l => l.TrimStart().StartsWith(id + " "));
-            int indent = lines[i].Length - lines[i].TrimStart().Length;
-            var rows = new List<string>();
-            for (i++; i < lines.Length && lines[i].Length - lines[i].TrimStart().Length > indent; i++)
-            {
-                var t = lines[i].Trim();
-                if (t.StartsWith("grid columns:")) rows.Clear();
-                else if (t.StartsWith("grid row ") && t.Substring(t.IndexOf(':') + 1).Trim(' ', '|') != "")
-                    rows.Add(string.Join(";", t.Substring(t.IndexOf(':') + 1).Split('|').Select(c => c.Trim())));
-            }
-            return rows;
-        }
 
         string[] Csv() => File.ReadAllLines(Directory.GetFiles(Field).Max());     // the test's file (the one opened on connecting stays when the minute changed)
         string TestIndex(string id) => Load("FieldTestId.xml").SelectSingleNode("/body/FieldTestId/Item[@Id='" + id + "']/Index").InnerText;

@@ -1,7 +1,12 @@
 // Test support: each test runs on a fresh phone storage folder (the stand-in platform is static, so tests run one at a time),
 // with the DpBox sensors and probes added the way the DP box and probe list screens add them.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Android.Views;
+using Android.Widget;
+using Phone;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,6 +46,27 @@ namespace DpBoxReader.Tests
             xml.AddSenorToTempList(type, sn, mv, bv, mp, bp, D(0), D(1), D(2), D(3), D(4), D(5), D(6), D(7), D(8), D(9), D(10), D(11), D(12), D(13), D(14));
             xml.SaveDpSensors(sn);
         }
+
+        protected static string Text(PhoneDriver phone, string id) => phone.View<TextView>(id).Text;
+        protected static bool Shown(PhoneDriver phone, string id) => phone.View<View>(id).Visibility == ViewStates.Visible;
+
+        // the non-blank rows of the last grid printed under a view, cells joined by ';'
+        protected static List<string> Rows(string screen, string id)
+        {
+            var lines = screen.Split('\n');
+            int i = Array.FindIndex(lines, l => l.TrimStart().StartsWith(id + " "));
+            int indent = lines[i].Length - lines[i].TrimStart().Length;
+            var rows = new List<string>();
+            for (i++; i < lines.Length && lines[i].Length - lines[i].TrimStart().Length > indent; i++)
+            {
+                var t = lines[i].Trim();
+                if (t.StartsWith("grid columns:")) rows.Clear();
+                else if (t.StartsWith("grid row ") && t.Substring(t.IndexOf(':') + 1).Trim(' ', '|') != "")
+                    rows.Add(string.Join(";", t.Substring(t.IndexOf(':') + 1).Split('|').Select(c => c.Trim())));
+            }
+            return rows;
+        }
+
 
         protected static void AddProbe(string type, string sn)
         {

@@ -19,9 +19,6 @@ namespace Android.Content
         public const string LayoutInflaterService = "layout_inflater";
         public const string LocationService = "location";
         public const string InputMethodService = "input_method";
-        public const string BluetoothService = "bluetooth";
-        public const string AudioService = "audio";
-        public const string VibratorService = "vibrator";
 
         public virtual Java.IO.File GetExternalFilesDir(string type)
         {
@@ -34,7 +31,6 @@ namespace Android.Content
         public virtual Context ApplicationContext => Android.App.Application.Context;
         public LayoutInflater LayoutInflater => new LayoutInflater(this);
         public string GetString(int resId) => Resources.GetString(resId);
-        public string PackageName => "DpBoxReader.DpBoxReader";
 
         public virtual Java.Lang.Object GetSystemService(string name)
         {
@@ -58,7 +54,6 @@ namespace Android.Content
         readonly Dictionary<string, object> extras = new Dictionary<string, object>();
         public Type ComponentType { get; }
         public string Action { get; set; }
-        public ActivityFlags Flags { get; set; }
         public Intent() { }
         public Intent(string action) { Action = action; }
         public Intent(Context context, Type type) { ComponentType = type; }
@@ -66,16 +61,7 @@ namespace Android.Content
         public Intent PutExtra(string name, int value) { extras[name] = value; return this; }
         public Intent PutExtra(string name, bool value) { extras[name] = value; return this; }
         public string GetStringExtra(string name) => extras.TryGetValue(name, out var v) ? v as string : null;
-        public int GetIntExtra(string name, int defaultValue) => extras.TryGetValue(name, out var v) && v is int i ? i : defaultValue;
-        public bool GetBooleanExtra(string name, bool defaultValue) => extras.TryGetValue(name, out var v) && v is bool b ? b : defaultValue;
-        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
-        public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
     }
-
-    [Flags]
-    public enum ActivityFlags { ClearTop = 0x4000000, NewTask = 0x10000000, ClearTask = 0x8000, NoHistory = 0x40000000, SingleTop = 0x20000000 }
-
-    public interface IDialogInterface { void Dismiss(); void Cancel(); }
 
     public class DialogClickEventArgs : EventArgs
     {
@@ -87,9 +73,7 @@ namespace Android.Content
 namespace Android.Content.PM
 {
     public enum Permission { Denied = -1, Granted = 0 }
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, Sensor = 4 }
-    [Flags]
-    public enum ConfigChanges { Orientation = 128, ScreenSize = 1024, KeyboardHidden = 32, Keyboard = 16 }
+    public enum ScreenOrientation { Portrait = 1 }
 }
 
 namespace Android.Content.Res
@@ -119,7 +103,6 @@ namespace Android.Util
         public float Density { get; set; } = 2f;
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 1920;
-        public float ScaledDensity { get; set; } = 2f;
     }
 }
 
@@ -134,11 +117,9 @@ namespace Android.App
         public string Icon { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
-        public ConfigChanges ConfigurationChanges { get; set; }
-        public bool NoHistory { get; set; }
     }
 
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum Result { Canceled = 0, Ok = -1 }
 
     public class Application : ContextWrapper
     {
@@ -157,7 +138,6 @@ namespace Android.App
         public Menu OptionsMenu;
 
         public Intent Intent { get; set; }
-        public virtual bool IsFinishing => finished;
         public View ContentView => content;
         public Window Window { get; } = new Window();
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
@@ -188,22 +168,14 @@ namespace Android.App
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
         public virtual bool OnTouchEvent(MotionEvent e) => false;
         public virtual bool DispatchTouchEvent(MotionEvent ev) => OnTouchEvent(ev);
-        public virtual bool OnKeyDown([GeneratedEnum] Keycode keyCode, KeyEvent e)
-        {
-            if (keyCode == Keycode.Back) { OnBackPressed(); return true; }
-            return false;
-        }
 
         public virtual void Finish() { if (!finished) { finished = true; Platform.Finish(this); } }
-        public void FinishAffinity() { foreach (var a in Platform.Stack.ToArray()) a.Finish(); }
         public void SetResult(Result resultCode) { ResultCode = resultCode; }
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void StartActivityForResult(Intent intent, int requestCode) => Platform.StartActivity(this, intent, requestCode);
         public virtual void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
         // an activity of an earlier phone run (a timer left running) no longer reaches the screen
         public void RunOnUiThread(Action action) { if (Platform.OnUiThread) action(); else if (generation == Platform.Generation) Platform.Post(action); }
-        public void InvalidateOptionsMenu() => BuildMenu();
-        public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
         public Android.Content.PM.Permission CheckSelfPermission(string permission) => Platform.Granted.Contains(permission) ? Permission.Granted : Permission.Denied;
 
         internal void PerformCreate()
@@ -234,18 +206,15 @@ namespace Android.App
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) { }
         public void SetHomeButtonEnabled(bool enabled) { }
         public void SetDisplayShowTitleEnabled(bool showTitle) { }
-        public void SetDisplayShowHomeEnabled(bool showHome) { }
-        public void SetHomeAsUpIndicator(int resId) { }
         public void Hide() { }
         public void Show() { }
     }
 
-    public class Dialog : Java.Lang.Object, IDialogInterface
+    public class Dialog : Java.Lang.Object
     {
         protected readonly Context context;
         public Dialog(Context context) { this.context = context; }
         public Context Context => context;
-        public bool IsShowing => Platform.Dialogs.Contains(this);
         public string Title { get; protected set; }
         public string Message { get; protected set; }
         public View View { get; protected set; }
@@ -265,7 +234,6 @@ namespace Android.App
         public void SetTitle(string title) { Title = title; }
         public void SetMessage(string message) { Message = message; }
         public void SetCancelable(bool flag) { Cancelable = flag; }
-        public void SetCanceledOnTouchOutside(bool cancel) { }
         public void SetContentView(View view) { View = view; }
         public T FindViewById<T>(int id) where T : View => View?.FindViewById<T>(id);
         public Window Window { get; } = new Window();

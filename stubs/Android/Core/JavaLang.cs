@@ -6,7 +6,6 @@ namespace Java.Lang
     public class Object : IDisposable
     {
         public Object() { }
-        public IntPtr Handle => IntPtr.Zero;
         public virtual void Dispose() { }
 
         // Xamarin wraps .NET values in Java objects; here the wrapper keeps the value
@@ -59,12 +58,10 @@ namespace Java.Lang
         public static readonly Boolean True = new Boolean(true), False = new Boolean(false);
         readonly bool value;
         public Boolean(bool value) { this.value = value; }
-        public bool BooleanValue() => value;
     }
 
     public static class Math { public static float Abs(float a) => System.Math.Abs(a); }
 
     public static class Thread { public static void Sleep(long millis) => System.Threading.Thread.Sleep((int)millis); }
 
-    public interface IRunnable { void Run(); }
 }

@@ -13,21 +13,17 @@ namespace Android.OS
         public string GetString(string key) => values.TryGetValue(key, out var v) ? v : null;
     }
 
-    public enum BuildVersionCodes { M = 23, N = 24, O = 26, P = 28, Q = 29, R = 30, S = 31 }
+    public enum BuildVersionCodes { S = 31 }
 
     public static class Build
     {
         public static class VERSION { public static BuildVersionCodes SdkInt => BuildVersionCodes.S; }
-        public static string Model => "DpBoxReader stand-in phone";
     }
-
-    public class Looper : Java.Lang.Object { public static Looper MainLooper { get; } = new Looper(); public static Looper MyLooper() => MainLooper; }
 
     // posts to the UI-thread queue that the phone runs
     public class Handler : Java.Lang.Object
     {
         public Handler() { }
-        public Handler(Looper looper) { }
         public bool Post(Action action) { Platform.Post(action); return true; }
         public bool PostDelayed(Action action, long delayMillis)
         {
@@ -35,22 +31,14 @@ namespace Android.OS
             t = new Timer(_ => { Platform.Post(action); t.Dispose(); }, null, delayMillis, Timeout.Infinite);
             return true;
         }
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }
     }
 
-    public static class SystemClock { public static long UptimeMillis() => Environment.TickCount64; public static void Sleep(long ms) => Thread.Sleep((int)ms); }
 }
 
 namespace Android.Runtime
 {
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
     public sealed class GeneratedEnumAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class RegisterAttribute : Attribute { public RegisterAttribute(string name) { } }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class PreserveAttribute : Attribute { public bool AllMembers { get; set; } }
 
     public static class ResourceIdManager
     {
@@ -72,17 +60,12 @@ namespace Android.Graphics
         public byte B => (byte)argb;
         public byte A => (byte)(argb >> 24);
         public static Color ParseColor(string colorString) => new Color(unchecked((int)(Convert.ToUInt32(colorString.TrimStart('#'), 16) | (colorString.Length <= 7 ? 0xFF000000 : 0))));
-        public static Color Argb(int a, int r, int g, int b) => new Color(r, g, b, a);
-        public static Color Rgb(int r, int g, int b) => new Color(r, g, b);
         public static implicit operator int(Color c) => c.argb;
         public static Color Red => new Color(255, 0, 0);
         public static Color Green => new Color(0, 128, 0);
         public static Color Blue => new Color(0, 0, 255);
         public static Color White => new Color(255, 255, 255);
-        public static Color Black => new Color(0, 0, 0);
         public static Color Gray => new Color(128, 128, 128);
-        public static Color LightGray => new Color(211, 211, 211);
-        public static Color DarkGray => new Color(169, 169, 169);
         public static Color Yellow => new Color(255, 255, 0);
         public static Color Orange => new Color(255, 165, 0);
         public static Color LightGreen => new Color(144, 238, 144);
@@ -92,20 +75,9 @@ namespace Android.Graphics
         public static Color Coral => new Color(255, 127, 80);
         public static Color Beige => new Color(245, 245, 220);
         public static Color AliceBlue => new Color(240, 248, 255);
-        public static Color Transparent => new Color(0);
         public override string ToString() => "#" + argb.ToString("X8");
     }
 
-    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
-
-    public class Typeface : Java.Lang.Object
-    {
-        public static readonly Typeface Default = new Typeface(), DefaultBold = new Typeface(), Monospace = new Typeface();
-        public static Typeface Create(Typeface family, TypefaceStyle style) => family;
-        public static Typeface Create(string family, TypefaceStyle style) => Default;
-    }
-
-    public class Bitmap : Java.Lang.Object { }
 }
 
 namespace Android.Graphics.Drawables
@@ -115,24 +87,15 @@ namespace Android.Graphics.Drawables
         public Drawable() { }
         public Drawable(int resourceId) { ResourceId = resourceId; }
         public int ResourceId { get; }
-        public void SetColorFilter(Android.Graphics.Color color, Android.Graphics.PorterDuff.Mode mode) { }
     }
-    public class ColorDrawable : Drawable { public ColorDrawable(Android.Graphics.Color color) { } }
 }
 
 namespace Android.Graphics
 {
-    public class PorterDuff : Java.Lang.Object { public enum Mode { SrcAtop, SrcIn, Multiply } }
 }
 
 namespace Android.Text
 {
-    [Flags]
-    public enum InputTypes
-    {
-        ClassText = 1, ClassNumber = 2, ClassPhone = 3, ClassDatetime = 4,
-        NumberFlagSigned = 4096, NumberFlagDecimal = 8192, TextVariationPassword = 128, TextFlagCapCharacters = 4096
-    }
 
     public class TextChangedEventArgs : EventArgs
     {
@@ -152,17 +115,6 @@ namespace Android.Text
 
 namespace Android.Util
 {
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
-    public static class Log
-    {
-        public static int Debug(string tag, string msg) => 0;
-        public static int Info(string tag, string msg) => 0;
-        public static int Error(string tag, string msg) => 0;
-    }
-    public static class TypedValue
-    {
-        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => value * metrics.Density;
-    }
 }
 
 namespace Android.Provider
@@ -170,7 +122,6 @@ namespace Android.Provider
     public static class Settings
     {
         public const string ActionBluetoothSettings = "android.settings.BLUETOOTH_SETTINGS";
-        public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
     }
 }
 
@@ -203,8 +154,6 @@ namespace Android
         {
             public const int SimpleListItem1 = 17367043;
             public const int SimpleListItemSingleChoice = 17367055;
-            public const int SimpleSpinnerItem = 17367048;
-            public const int SimpleSpinnerDropDownItem = 17367049;
         }
     }
 }

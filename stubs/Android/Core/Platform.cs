@@ -86,12 +86,6 @@ namespace Android.Stubs
             return Android.Graphics.Color.ParseColor(value).ToArgb();
         }
 
-        public static string[] GetStringArray(int id)
-        {
-            var name = ResourceName("Array", id);
-            var file = Path.Combine(ResourcesDir ?? "", "values", "Strings.xml");
-            return XDocument.Load(file).Root.Elements("string-array").First(e => (string)e.Attribute("name") == name).Elements("item").Select(e => e.Value).ToArray();
-        }
 
         public static IEnumerable<string> ManifestPermissions()
         {

@@ -18,7 +18,6 @@ namespace Android.Support.V7.App
             Toolbar = toolbar;
             SupportActionBar = toolbar == null ? null : new ActionBar();
         }
-        public void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
     }
 
     public class ActionBar : Android.App.ActionBar { }
@@ -77,9 +76,6 @@ namespace Android.Support.V7.Widget
         public int NavigationIcon { get; private set; }
         public void SetNavigationIcon(int resId) { NavigationIcon = resId; }
         public void SetTitle(int resId) { Title = Context.GetString(resId); }
-        public void SetTitleTextColor(int color) { }
-        public Android.Views.IMenu Menu { get; } = new Android.Views.Menu(null);
-        public void InflateMenu(int resId) => new Android.Views.MenuInflater(Context).Inflate(resId, Menu);
     }
 }
 
@@ -103,9 +99,7 @@ namespace Android.Support.V4.Widget
         public void OpenDrawer(int gravity) => OpenDrawer(Drawer(gravity));
         public void CloseDrawer(View drawer) { if (drawer == null || drawer.DrawerState != "open") return; drawer.DrawerState = null; listener?.OnDrawerClosed(drawer); }
         public void CloseDrawer(int gravity) => CloseDrawer(Drawer(gravity));
-        public void CloseDrawers() { CloseDrawer((int)GravityFlags.Start); CloseDrawer((int)GravityFlags.End); }
         public void SetDrawerListener(IDrawerListener l) { listener = l; }
-        public void AddDrawerListener(IDrawerListener l) { listener = l; }
         public void SetDrawerLockMode(int lockMode) { }
         public void SetDrawerLockMode(int lockMode, int edgeGravity) { }
 
@@ -139,7 +133,6 @@ namespace Android.Support.V4.App
             d.SetCancelable(false);
             d.Show();
         }
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;
     }
 }
 

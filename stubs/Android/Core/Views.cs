@@ -16,29 +16,20 @@ namespace Android.Views
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
     [Flags]
-    public enum SoftInput { StateHidden = 2, StateAlwaysHidden = 3, AdjustResize = 16, AdjustPan = 32 }
+    public enum SoftInput { StateHidden = 2, AdjustPan = 32 }
 
     [Flags]
-    public enum GravityFlags { Left = 3, Right = 5, Top = 48, Bottom = 80, Center = 17, CenterHorizontal = 1, CenterVertical = 16, Start = 8388611, End = 8388613 }
-
-    public enum Keycode { Back = 4, Enter = 66 }
+    public enum GravityFlags { Left = 3, Right = 5, Start = 8388611, End = 8388613 }
 
     public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3 }
 
     [Flags]
-    public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2, WithText = 4 }
-
-    public class KeyEvent : Java.Lang.Object { }
+    public enum ShowAsAction { Never = 0, Always = 2 }
 
     public class Window : Java.Lang.Object
     {
         public void SetSoftInputMode(SoftInput mode) { }
-        public void AddFlags(WindowManagerFlags flags) { }
-        public void ClearFlags(WindowManagerFlags flags) { }
     }
-
-    [Flags]
-    public enum WindowManagerFlags { KeepScreenOn = 128, Fullscreen = 1024 }
 
     public class View : Java.Lang.Object
     {
@@ -56,35 +47,24 @@ namespace Android.Views
         public int BackgroundColor { get; private set; }
         public int BackgroundResource { get; private set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
-        public float Alpha { get; set; } = 1f;
         public int Width => 1080;
         public int Height => 100;
         public Android.Content.Res.Resources Resources => Context?.Resources;
 
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
-        public event EventHandler<TouchEventArgs> Touch;
 
         public virtual View FindViewById(int id) => id == Id ? this : null;
         public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
 
         public void SetBackgroundColor(Color color) { BackgroundColor = color.ToArgb(); }
-        public void SetBackgroundResource(int resid) { BackgroundResource = resid; }
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { BackgroundResource = d?.ResourceId ?? 0; }
         public Android.Graphics.Drawables.Drawable Background
         {
             get => new Android.Graphics.Drawables.Drawable(BackgroundResource);
             set => BackgroundResource = value?.ResourceId ?? 0;
         }
-        public void SetPadding(int left, int top, int right, int bottom) { }
-        public void SetMinimumHeight(int h) { }
-        public void SetOnClickListener(IOnClickListener l) { Click += (s, e) => l.OnClick(this); }
-        public void SetOnTouchListener(IOnTouchListener l) { Touch += (s, e) => e.Handled = l.OnTouch(this, e.Event); }
         public bool RequestFocus() => true;
-        public void ClearFocus() { }
-        public void Invalidate() { }
         public void RefreshDrawableState() { }
-        public void RequestLayout() { }
         public bool Post(Action action) { Platform.Post(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { new Android.OS.Handler().PostDelayed(action, delayMillis); return true; }
         public IBinder WindowToken => null;
@@ -103,31 +83,13 @@ namespace Android.Views
             LongClick?.Invoke(this, e);
             return LongClick != null;
         }
-        public bool DispatchTouch(MotionEvent e)
-        {
-            var a = new TouchEventArgs(true, e);
-            Touch?.Invoke(this, a);
-            return Touch != null && a.Handled;
-        }
-
-        public interface IOnClickListener { void OnClick(View v); }
-        public interface IOnTouchListener { bool OnTouch(View v, MotionEvent e); }
 
         public class LongClickEventArgs : EventArgs
         {
             public LongClickEventArgs(bool handled) { Handled = handled; }
             public bool Handled { get; set; }
         }
-        public class TouchEventArgs : EventArgs
-        {
-            public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; }
-            public bool Handled { get; set; }
-            public MotionEvent Event { get; }
-        }
-        public static class MeasureSpec { public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => size; }
     }
-
-    public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
 
     public interface IBinder { }
 
@@ -138,7 +100,6 @@ namespace Android.Views
     {
         readonly List<View> children = new List<View>();
         public ViewGroup(Context context) : base(context) { }
-        public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
         public IReadOnlyList<View> Children => children;
         public virtual void AddView(View child) { AddView(child, -1); }
@@ -152,8 +113,6 @@ namespace Android.Views
         public void AddView(View child, int index, LayoutParams p) { child.LayoutParameters = p; AddView(child, index); }
         public void AddView(View child, int width, int height) => AddView(child);
         public virtual void RemoveView(View child) { if (children.Remove(child)) child.Parent = null; }
-        public void RemoveViewAt(int index) => RemoveView(children[index]);
-        public virtual void RemoveAllViews() { foreach (var c in children.ToArray()) RemoveView(c); }
         public override View FindViewById(int id)
         {
             if (id == Id) return this;
@@ -175,11 +134,6 @@ namespace Android.Views
         public class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
-            public int LeftMargin { get; set; }
-            public int TopMargin { get; set; }
-            public int RightMargin { get; set; }
-            public int BottomMargin { get; set; }
-            public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
     }
 
@@ -324,13 +278,10 @@ namespace Android.Views
     {
         float x, y;
         public MotionEventActions Action { get; private set; }
-        public MotionEventActions ActionMasked => Action;
         public long EventTime { get; private set; }
         public long DownTime { get; private set; }
         public float GetX() => x;
         public float GetY() => y;
-        public float RawX => x;
-        public float RawY => y;
         public float X => x;
         public float Y => y;
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) =>
@@ -376,14 +327,11 @@ namespace Android.Views
 
 namespace Android.Views.InputMethods
 {
-    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
-    public enum ShowFlags { Implicit = 1, Forced = 2 }
-    public enum ImeAction { None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6 }
+    public enum HideSoftInputFlags { None = 0 }
+    public enum ImeAction { Done = 6 }
 
     public class InputMethodManager : Java.Lang.Object
     {
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) => true;
-        public bool ShowSoftInput(View view, ShowFlags flags) => true;
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
     }
 }

@@ -13,9 +13,7 @@ using Android.Views.InputMethods;
 namespace Android.Widget
 {
     public enum Orientation { Horizontal = 0, Vertical = 1 }
-    public enum ToastLength { Short = 0, Long = 1 }
-    public enum ChoiceMode { None = 0, Single = 1, Multiple = 2 }
-    public enum ScrollbarPosition { Default = 0, Left = 1, Right = 2 }
+    public enum ChoiceMode { None = 0, Single = 1 }
 
     public class TextView : View
     {
@@ -35,20 +33,10 @@ namespace Android.Widget
         public int TextColor { get; private set; }
         public float TextSize { get; set; }
         public GravityFlags Gravity { get; set; }
-        public Android.Text.InputTypes InputType { get; set; }
-        public Typeface Typeface { get; set; }
         public string Error { get; set; }
-        public ImeAction ImeOptions { get; set; }
         public void SetText(string value, BufferType type) => Text = value;
         public void SetText(int resId) => Text = Context.GetString(resId);
         public void SetTextColor(Color color) { TextColor = color.ToArgb(); }
-        public void SetTextSize(Android.Util.ComplexUnitType unit, float size) { TextSize = size; }
-        public void SetTypeface(Typeface tf, TypefaceStyle style) { Typeface = tf; }
-        public void SetSingleLine(bool singleLine) { }
-        public void SetLines(int lines) { }
-        public void SetMaxLines(int lines) { }
-        public void SetTextIsSelectable(bool selectable) { }
-        public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
         public void Append(string more) => Text += more;
 
         public event EventHandler<Android.Text.TextChangedEventArgs> TextChanged;
@@ -67,14 +55,13 @@ namespace Android.Widget
             return e.Handled;
         }
 
-        public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
+        public enum BufferType { Normal = 0, Editable = 2 }
 
         public class EditorActionEventArgs : EventArgs
         {
             public EditorActionEventArgs(bool handled, ImeAction actionId) { Handled = handled; ActionId = actionId; }
             public bool Handled { get; set; }
             public ImeAction ActionId { get; }
-            public KeyEvent Event => null;
         }
     }
 
@@ -83,8 +70,6 @@ namespace Android.Widget
         public EditText(Context context) : base(context) { }
         public void SetSelection(int index) { }
         public void SelectAll() { }
-        public void SetRawInputType(Android.Text.InputTypes type) { }
-        public void SetFilters(object[] filters) { }
     }
 
     public class Button : TextView { public Button(Context context) : base(context) { } }
@@ -115,30 +100,20 @@ namespace Android.Widget
         }
     }
 
-    public class CheckBox : CompoundButton { public CheckBox(Context context) : base(context) { } }
     public class RadioButton : CompoundButton { public RadioButton(Context context) : base(context) { } }
-    public class Switch : CompoundButton { public Switch(Context context) : base(context) { } }
-    public class ToggleButton : CompoundButton { public ToggleButton(Context context) : base(context) { } }
 
     public class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
         public int ImageResource { get; private set; }
         public void SetImageResource(int resId) { ImageResource = resId; }
-        public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { ImageResource = drawable?.ResourceId ?? 0; }
-        public void SetImageBitmap(Bitmap bm) { }
-        public void SetColorFilter(Color color) { }
-        public void SetScaleType(ScaleType scaleType) { }
-        public enum ScaleType { FitCenter, FitXy, CenterCrop, Center }
     }
 
-    public class ImageButton : ImageView { public ImageButton(Context context) : base(context) { } }
 
     public class LinearLayout : ViewGroup
     {
         public LinearLayout(Context context) : base(context) { }
         public Orientation Orientation { get; set; }
-        public void SetGravity(GravityFlags gravity) { }
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
@@ -151,7 +126,6 @@ namespace Android.Widget
     public class TableLayout : LinearLayout
     {
         public TableLayout(Context context) : base(context) { }
-        public void SetColumnStretchable(int columnIndex, bool isStretchable) { }
         public new class LayoutParams : LinearLayout.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
@@ -169,20 +143,15 @@ namespace Android.Widget
     }
 
     public class FrameLayout : ViewGroup { public FrameLayout(Context context) : base(context) { } }
+    public class ScrollView : FrameLayout { public ScrollView(Context context) : base(context) { } }
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-            public void AddRule(LayoutRules verb) { }
-            public void AddRule(LayoutRules verb, int anchor) { }
         }
     }
-    public enum LayoutRules { AlignParentBottom = 12, AlignParentTop = 10, CenterInParent = 13, Below = 3, RightOf = 1 }
-    public class ScrollView : FrameLayout { public ScrollView(Context context) : base(context) { } public void FullScroll(FocusSearchDirection d) { } public void ScrollTo(int x, int y) { } }
-    public class HorizontalScrollView : FrameLayout { public HorizontalScrollView(Context context) : base(context) { } }
-    public enum FocusSearchDirection { Down = 130, Up = 33 }
 
     public class ProgressBar : View
     {
@@ -199,7 +168,6 @@ namespace Android.Widget
         public RadioGroup(Context context) : base(context) { }
         public int CheckedRadioButtonId => Descendants().OfType<RadioButton>().FirstOrDefault(r => r.Checked)?.Id ?? -1;
         public void Check(int id) { var r = FindViewById<RadioButton>(id); if (r != null) r.Checked = true; }
-        public void ClearCheck() { foreach (var r in Descendants().OfType<RadioButton>()) r.Checked = false; }
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
         IEnumerable<View> Descendants() => Children;
         internal void ChildChecked(CompoundButton button, bool isChecked)
@@ -235,18 +203,8 @@ namespace Android.Widget
         public int Minute { get; set; }
         public Java.Lang.Integer CurrentHour { get => new Java.Lang.Integer(Hour); set => Hour = value.IntValue(); }
         public Java.Lang.Integer CurrentMinute { get => new Java.Lang.Integer(Minute); set => Minute = value.IntValue(); }
-        public void SetIs24HourView(Java.Lang.Boolean is24) { }
     }
 
-    public class Toast : Java.Lang.Object
-    {
-        readonly string text;
-        Toast(string text) { this.text = text; }
-        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
-        public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context.GetString(resId));
-        public void Show() => Platform.Say("toast: " + text);
-        public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) { }
-    }
 
     // adapters
 
@@ -267,8 +225,6 @@ namespace Android.Widget
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        public virtual bool HasStableIds => false;
         public virtual void NotifyDataSetChanged() => DataSetChanged?.Invoke(this, EventArgs.Empty);
     }
 
@@ -290,7 +246,6 @@ namespace Android.Widget
         public override int Count => items.Count;
         public override Java.Lang.Object GetItem(int position) => Java.Lang.Object.FromValue(items[position]);
         public override long GetItemId(int position) => position;
-        public void SetDropDownViewResource(int resource) { }
         public void Clear() { items.Clear(); NotifyDataSetChanged(); }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
@@ -301,8 +256,6 @@ namespace Android.Widget
             if (tv != null) tv.Text = items[position]?.ToString();
             return v;
         }
-        public static ArrayAdapter CreateFromResource(Context context, int textArrayResId, int textViewResId) =>
-            new ArrayAdapter(context, textViewResId, Platform.GetStringArray(textArrayResId));
     }
 
     public class ArrayAdapter<T> : ArrayAdapter
@@ -310,7 +263,6 @@ namespace Android.Widget
         public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, objects) { }
         public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, objects) { }
         public new T GetItem(int position) => (T)items[position];
-        public int GetPosition(T item) => items.IndexOf(item);
         public void Add(T item) { items.Add(item); NotifyDataSetChanged(); }
     }
 
@@ -321,7 +273,6 @@ namespace Android.Widget
         public int Count => RawAdapter?.Count ?? 0;
         public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
         public event EventHandler<ItemClickEventArgs> ItemClick;
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
         public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 
@@ -332,12 +283,6 @@ namespace Android.Widget
         {
             ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
             return ItemClick != null;
-        }
-        public bool PerformItemLongClick(int position)
-        {
-            var e = new ItemLongClickEventArgs(true, this, RawAdapter.GetView(position, null, this), position, position);
-            ItemLongClick?.Invoke(this, e);
-            return ItemLongClick != null;
         }
         protected void FireSelected(int position)
         {
@@ -352,11 +297,6 @@ namespace Android.Widget
             public View View { get; }
             public int Position { get; }
             public long Id { get; }
-        }
-        public class ItemLongClickEventArgs : ItemClickEventArgs
-        {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { Handled = handled; }
-            public bool Handled { get; set; }
         }
         public class ItemSelectedEventArgs : ItemClickEventArgs
         {
@@ -377,7 +317,6 @@ namespace Android.Widget
         public IListAdapter Adapter { get => adapter; set { adapter = value; checkedItems.Clear(); } }
         public override IAdapter RawAdapter => adapter;
         public ChoiceMode ChoiceMode { get; set; }
-        public int CheckedItemPosition => checkedItems.Count > 0 ? checkedItems.First() : -1;
         public void SetItemChecked(int position, bool value)
         {
             if (ChoiceMode == ChoiceMode.Single) checkedItems.Clear();
@@ -386,8 +325,6 @@ namespace Android.Widget
         public bool IsItemChecked(int position) => checkedItems.Contains(position);
         public void SetSelection(int position) { }
         public void SmoothScrollToPosition(int position) { }
-        public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => Count - 1;
         public override bool PerformItemClick(View view, int position, long id)
         {
             if (ChoiceMode != ChoiceMode.None) SetItemChecked(position, ChoiceMode == ChoiceMode.Single || !IsItemChecked(position));
@@ -401,8 +338,6 @@ namespace Android.Widget
         public GridView(Context context) : base(context) { }
         public IListAdapter Adapter { get => adapter; set => adapter = value; }
         public override IAdapter RawAdapter => adapter;
-        public int NumColumns { get; set; } = 1;
-        public void SetNumColumns(int n) { NumColumns = n; }
         public void SetVerticalSpacing(int spacing) { }
         public void SetHorizontalSpacing(int spacing) { }
         public void SetSelection(int position) { }
@@ -422,10 +357,8 @@ namespace Android.Widget
         public override IAdapter RawAdapter => adapter;
         public int SelectedItemPosition => selected;
         public Java.Lang.Object SelectedItem => selected >= 0 ? adapter.GetItem(selected) : null;
-        public long SelectedItemId => selected;
         public void SetSelection(int position) { selected = position; Notify(); }
         public void SetSelection(int position, bool animate) => SetSelection(position);
-        public string Prompt { get; set; }
         // Android tells the listener on the next layout pass, and only when the selection differs from the last one told
         void Notify() => Platform.Post(() => { if (selected != notified && adapter != null) { notified = selected; FireSelected(selected); } });
     }
