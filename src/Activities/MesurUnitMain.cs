@@ -37,13 +37,24 @@ namespace DpBoxReader
             MainAdapter = new CstLstAdptOption1L(this, Mainitems);
             LstMUnits.Adapter = MainAdapter;
 
+            //a row marks the standard, the bottom row opens its screen
             LstMUnits.ItemClick += (sender, e) =>
             {
-                if (MainAdapter.GetItemAtPosition(e.Position).FileName == "ASTM")
+                for (int i = 0; i < Mainitems.Count; i++)
+                {
+                    Mainitems[i].RadioValue = i == e.Position;
+                }
+                MainAdapter.NotifyDataSetChanged();
+            };
+
+            TableRow TblRowMesurUMain = FindViewById<TableRow>(Resource.Id.TblRowMesurUMain);
+            TblRowMesurUMain.Click += delegate
+            {
+                if (Mainitems[0].RadioValue)
                 {
                     StartActivity(new Intent(this, typeof(Astm)));
                 }
-                else
+                else if (Mainitems[1].RadioValue)
                 {
                     StartActivity(new Intent(this, typeof(Si)));
                 }

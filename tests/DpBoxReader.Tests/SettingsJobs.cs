@@ -84,13 +84,15 @@ namespace DpBoxReader.Tests
             var screen = phone.Do("click TblrUnits");
             Assert.Contains("row 0: ASTM | [x]", screen);
             Assert.Contains("row 1: SI | [ ]", screen);
-            Assert.StartsWith("== Astm", phone.Do("pick LstMesurUMain 0"));
+            phone.Do("pick LstMesurUMain 0");
+            Assert.StartsWith("== Astm", phone.Do("click TblRowMesurUMain"));
             phone.Do("check rg12");
             Assert.Contains("TxtmSetSelMUnits TextView \"ASTM\"", phone.Do("click BottomTableRow"));
             Assert.Equal("True 1", Setting("MesurementUnits/ASTM/@Selected") + " " + Setting("MesurementUnits/ASTM/Pressure"));
 
             phone.Do("click TblrUnits");
-            Assert.StartsWith("== Si", phone.Do("pick LstMesurUMain 1"));
+            Assert.Contains("row 1: SI | [x]", phone.Do("pick LstMesurUMain 1"));
+            Assert.StartsWith("== Si", phone.Do("click TblRowMesurUMain"));
             phone.Do("check optSiPdepth2");
             Assert.Contains("TxtmSetSelMUnits TextView \"SI\"", phone.Do("click TblRowB"));
             Assert.Equal("True False 1", Setting("MesurementUnits/SI/@Selected") + " " + Setting("MesurementUnits/ASTM/@Selected") + " " + Setting("MesurementUnits/SI/ProbeDepth"));
@@ -198,6 +200,7 @@ namespace DpBoxReader.Tests
             var phone = Settings(Texam);
             phone.Do("click TblrUnits");
             phone.Do("pick LstMesurUMain 1");
+            phone.Do("click TblRowMesurUMain");
             phone.Do("check optSiPress2");                                  // SI in bar
             phone.Do("click TblRowB");
             Assert.StartsWith("== QkRead", phone.Do("click TblRowQckRd1"));
