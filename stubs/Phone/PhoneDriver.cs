@@ -39,7 +39,7 @@ namespace Phone
         View Find(string id)
         {
             int value = Platform.ResourceId("Id", id);
-            var v = Dialog?.View?.FindViewById(value) ?? Top?.ContentView?.FindViewById(value);
+            var v = Top?.ContentView?.FindViewById(value);
             if (v == null) throw new ArgumentException("no view " + id + " on the screen");
             return v;
         }
@@ -102,7 +102,7 @@ namespace Phone
         void Press(string what)
         {
             var d = Dialog ?? throw new ArgumentException("no dialog");
-            if (d.Items != null && int.TryParse(what, out int n)) d.PressItem(n); else d.Press(what);
+            d.Press(what);
         }
 
         void Gesture(float fromX, float toX)
@@ -137,8 +137,6 @@ namespace Phone
             foreach (var d in Shown)
             {
                 sb.AppendLine("[dialog] " + d.Title + (d.Message != null ? "\n  " + d.Message : ""));
-                if (d.View != null) Describe(d.View, sb, "  ", false);
-                if (d.Items != null) for (int i = 0; i < d.Items.Length; i++) sb.AppendLine("  item " + i + ": " + d.Items[i]);
                 if (d.Buttons.Count > 0) sb.AppendLine("  buttons: " + string.Join(" ", d.Buttons.Select(b => "[" + b.Text + "]")));
             }
             lock (Platform.Messages)

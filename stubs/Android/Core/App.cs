@@ -128,10 +128,6 @@ namespace Android.App
 
     public class Activity : ContextWrapper
     {
-        internal Activity Caller;
-        internal int RequestCode = -1;
-        internal Result ResultCode = Result.Canceled;
-        internal Intent ResultData;
         internal bool created, finished;
         readonly int generation = Platform.Generation;
         View content;
@@ -159,7 +155,6 @@ namespace Android.App
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
-        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnBackPressed() => Finish();
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
@@ -170,10 +165,6 @@ namespace Android.App
         public virtual bool DispatchTouchEvent(MotionEvent ev) => OnTouchEvent(ev);
 
         public virtual void Finish() { if (!finished) { finished = true; Platform.Finish(this); } }
-        public void SetResult(Result resultCode) { ResultCode = resultCode; }
-        public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
-        public virtual void StartActivityForResult(Intent intent, int requestCode) => Platform.StartActivity(this, intent, requestCode);
-        public virtual void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
         // an activity of an earlier phone run (a timer left running) no longer reaches the screen
         public void RunOnUiThread(Action action) { if (Platform.OnUiThread) action(); else if (generation == Platform.Generation) Platform.Post(action); }
         public Android.Content.PM.Permission CheckSelfPermission(string permission) => Platform.Granted.Contains(permission) ? Permission.Granted : Permission.Denied;
@@ -197,7 +188,6 @@ namespace Android.App
         internal void PerformPause() { OnPause(); OnStop(); }
         internal void PerformResume() { OnRestart(); OnStart(); OnResume(); }
         internal void PerformDestroy() { finished = true; OnPause(); OnStop(); OnDestroy(); }
-        internal void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
     }
 
     public class ActionBar : Java.Lang.Object
@@ -217,37 +207,25 @@ namespace Android.App
         public Context Context => context;
         public string Title { get; protected set; }
         public string Message { get; protected set; }
-        public View View { get; protected set; }
         public bool Cancelable { get; protected set; } = true;
         public readonly List<(string Text, Action Press)> Buttons = new List<(string, Action)>();
-        public string[] Items { get; protected set; }
-        internal Action<int> ItemPress;
-        public event EventHandler DismissEvent;
 
         public virtual void Show() { if (!Platform.Dialogs.Contains(this)) Platform.Dialogs.Add(this); }
         public virtual void Dismiss()
         {
-            if (Platform.Dialogs.Remove(this)) DismissEvent?.Invoke(this, EventArgs.Empty);
+            Platform.Dialogs.Remove(this);
         }
         public void Cancel() => Dismiss();
         public void Hide() => Platform.Dialogs.Remove(this);
         public void SetTitle(string title) { Title = title; }
         public void SetMessage(string message) { Message = message; }
         public void SetCancelable(bool flag) { Cancelable = flag; }
-        public void SetContentView(View view) { View = view; }
-        public T FindViewById<T>(int id) where T : View => View?.FindViewById<T>(id);
-        public Window Window { get; } = new Window();
 
         public void Press(string text)
         {
             var b = Buttons.FirstOrDefault(x => string.Equals(x.Text, text, StringComparison.OrdinalIgnoreCase));
             if (b.Press == null) throw new ArgumentException("no button " + text);
             b.Press();
-        }
-        public void PressItem(int which)
-        {
-            Dismiss();
-            ItemPress?.Invoke(which);
         }
     }
 
@@ -257,7 +235,6 @@ namespace Android.App
 
         public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => AddButton(text, handler, -1);
         public void SetButton2(string text, EventHandler<DialogClickEventArgs> handler) => AddButton(text, handler, -2);
-        public void SetView(View view) { View = view; }
         public void SetIcon(int iconId) { }
 
         internal void AddButton(string text, EventHandler<DialogClickEventArgs> handler, int which)
@@ -268,21 +245,16 @@ namespace Android.App
 
         internal void Fill(Builder b)
         {
-            Title = b.title; Message = b.message; View = b.view; Cancelable = b.cancelable;
+            Title = b.title; Message = b.message; Cancelable = b.cancelable;
             AddButton(b.positive, b.onPositive, -1);
             AddButton(b.negative, b.onNegative, -2);
-            AddButton(b.neutral, b.onNeutral, -3);
-            Items = b.items;
-            if (b.items != null) ItemPress = which => b.onItem?.Invoke(this, new DialogClickEventArgs(which));
         }
 
         public class Builder : Java.Lang.Object
         {
             protected readonly Context context;
-            internal string title, message, positive, negative, neutral;
-            internal EventHandler<DialogClickEventArgs> onPositive, onNegative, onNeutral, onItem;
-            internal string[] items;
-            internal View view;
+            internal string title, message, positive, negative;
+            internal EventHandler<DialogClickEventArgs> onPositive, onNegative;
             internal bool cancelable = true;
 
             public Builder(Context context) { this.context = context; }
@@ -292,11 +264,8 @@ namespace Android.App
             public Builder SetMessage(int messageId) { message = context.GetString(messageId); return this; }
             public Builder SetIcon(int iconId) => this;
             public Builder SetCancelable(bool cancelable) { this.cancelable = cancelable; return this; }
-            public Builder SetView(View view) { this.view = view; return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { positive = text; onPositive = handler; return this; }
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { negative = text; onNegative = handler; return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { neutral = text; onNeutral = handler; return this; }
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { this.items = items; onItem = handler; return this; }
             public virtual AlertDialog Create() { var d = new AlertDialog(context); d.Fill(this); return d; }
             public AlertDialog Show() { var d = Create(); d.Show(); return d; }
         }

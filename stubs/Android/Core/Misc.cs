@@ -105,12 +105,6 @@ namespace Android.Text
         public int BeforeCount { get; }
         public int AfterCount { get; }
     }
-
-    public class AfterTextChangedEventArgs : EventArgs
-    {
-        public AfterTextChangedEventArgs(string editable) { Editable = editable; }
-        public string Editable { get; }
-    }
 }
 
 namespace Android.Util

@@ -118,7 +118,7 @@ namespace Android.Stubs
             catch (Exception ex) { Say("exception on UI thread: " + ex.GetType().Name + ": " + ex.Message); }
         }
 
-        public static void StartActivity(Context from, Intent intent, int requestCode = -1)
+        public static void StartActivity(Context from, Intent intent)
         {
             if (intent.ComponentType == null)
             {
@@ -128,8 +128,6 @@ namespace Android.Stubs
             var previous = Top;
             var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
             activity.Intent = intent;
-            activity.Caller = from as Activity;
-            activity.RequestCode = requestCode;
             Stack.Add(activity);
             previous?.PerformPause();
             activity.PerformCreate();
@@ -142,11 +140,7 @@ namespace Android.Stubs
             bool top = i == Stack.Count - 1;
             Stack.RemoveAt(i);
             activity.PerformDestroy();
-            if (top && Top != null)
-            {
-                if (activity.RequestCode >= 0 && activity.Caller == Top) Top.PerformActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
-                Top.PerformResume();
-            }
+            if (top && Top != null) Top.PerformResume();
         }
     }
 }

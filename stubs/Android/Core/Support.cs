@@ -31,11 +31,8 @@ namespace Android.Support.V7.App
             public new Builder SetTitle(string title) { base.SetTitle(title); return this; }
             public new Builder SetMessage(string message) { base.SetMessage(message); return this; }
             public new Builder SetCancelable(bool cancelable) { base.SetCancelable(cancelable); return this; }
-            public new Builder SetView(View view) { base.SetView(view); return this; }
             public new Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { base.SetPositiveButton(text, handler); return this; }
             public new Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { base.SetNegativeButton(text, handler); return this; }
-            public new Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { base.SetNeutralButton(text, handler); return this; }
-            public new Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { base.SetItems(items, handler); return this; }
             public new AlertDialog Create() { var d = new AlertDialog(context); d.Fill(this); return d; }
             public new AlertDialog Show() { var d = Create(); d.Show(); return d; }
         }
@@ -100,8 +97,6 @@ namespace Android.Support.V4.Widget
         public void CloseDrawer(View drawer) { if (drawer == null || drawer.DrawerState != "open") return; drawer.DrawerState = null; listener?.OnDrawerClosed(drawer); }
         public void CloseDrawer(int gravity) => CloseDrawer(Drawer(gravity));
         public void SetDrawerListener(IDrawerListener l) { listener = l; }
-        public void SetDrawerLockMode(int lockMode) { }
-        public void SetDrawerLockMode(int lockMode, int edgeGravity) { }
 
         public interface IDrawerListener
         {

@@ -46,7 +46,6 @@ namespace Android.Views
         public ViewGroup Parent { get; internal set; }
         public int BackgroundColor { get; private set; }
         public int BackgroundResource { get; private set; }
-        public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public int Width => 1080;
         public int Height => 100;
         public Android.Content.Res.Resources Resources => Context?.Resources;
@@ -109,8 +108,6 @@ namespace Android.Views
             child.Parent = this;
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
         }
-        public void AddView(View child, LayoutParams p) { child.LayoutParameters = p; AddView(child); }
-        public void AddView(View child, int index, LayoutParams p) { child.LayoutParameters = p; AddView(child, index); }
         public void AddView(View child, int width, int height) => AddView(child);
         public virtual void RemoveView(View child) { if (children.Remove(child)) child.Parent = null; }
         public override View FindViewById(int id)
@@ -122,18 +119,6 @@ namespace Android.Views
                 if (v != null) return v;
             }
             return null;
-        }
-
-        public class LayoutParams : Java.Lang.Object
-        {
-            public const int MatchParent = -1, FillParent = -1, WrapContent = -2;
-            public LayoutParams(int width, int height) { Width = width; Height = height; }
-            public int Width { get; set; }
-            public int Height { get; set; }
-        }
-        public class MarginLayoutParams : LayoutParams
-        {
-            public MarginLayoutParams(int width, int height) : base(width, height) { }
         }
     }
 
@@ -169,8 +154,6 @@ namespace Android.Views
             var text = (string)e.Attribute(A + "text");
             if (text != null && view is Android.Widget.TextView tv)
                 tv.Text = text.StartsWith("@string/") ? Platform.GetString(Platform.ResourceId("String", text.Substring(8))) : text;
-            var hint = (string)e.Attribute(A + "hint");
-            if (hint != null && view is Android.Widget.TextView th) th.Hint = hint.StartsWith("@string/") ? Platform.GetString(Platform.ResourceId("String", hint.Substring(8))) : hint;
             switch ((string)e.Attribute(A + "visibility"))
             {
                 case "gone": view.Visibility = ViewStates.Gone; break;

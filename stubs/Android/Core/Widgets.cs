@@ -13,7 +13,6 @@ using Android.Views.InputMethods;
 namespace Android.Widget
 {
     public enum Orientation { Horizontal = 0, Vertical = 1 }
-    public enum ChoiceMode { None = 0, Single = 1 }
 
     public class TextView : View
     {
@@ -29,7 +28,6 @@ namespace Android.Widget
                 OnTextChanged(before);     // as Android's setText: watchers hear every set, same text or not
             }
         }
-        public string Hint { get; set; }
         public int TextColor { get; private set; }
         public float TextSize { get; set; }
         public GravityFlags Gravity { get; set; }
@@ -40,13 +38,11 @@ namespace Android.Widget
         public void Append(string more) => Text += more;
 
         public event EventHandler<Android.Text.TextChangedEventArgs> TextChanged;
-        public event EventHandler<Android.Text.AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
 
         protected virtual void OnTextChanged(string before)
         {
             TextChanged?.Invoke(this, new Android.Text.TextChangedEventArgs(text, 0, before.Length, text.Length));
-            AfterTextChanged?.Invoke(this, new Android.Text.AfterTextChangedEventArgs(text));
         }
         public bool OnEditorAction(ImeAction action)
         {
@@ -114,32 +110,16 @@ namespace Android.Widget
     {
         public LinearLayout(Context context) : base(context) { }
         public Orientation Orientation { get; set; }
-        public new class LayoutParams : ViewGroup.MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
-            public float Weight { get; set; }
-            public GravityFlags Gravity { get; set; }
-        }
     }
 
     public class TableLayout : LinearLayout
     {
         public TableLayout(Context context) : base(context) { }
-        public new class LayoutParams : LinearLayout.LayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height) { }
-        }
     }
 
     public class TableRow : LinearLayout
     {
         public TableRow(Context context) : base(context) { }
-        public new class LayoutParams : LinearLayout.LayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, float weight) : base(width, height, weight) { }
-        }
     }
 
     public class FrameLayout : ViewGroup { public FrameLayout(Context context) : base(context) { } }
@@ -147,10 +127,6 @@ namespace Android.Widget
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
-        public new class LayoutParams : ViewGroup.MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height) { }
-        }
     }
 
     public class ProgressBar : View
@@ -274,7 +250,6 @@ namespace Android.Widget
         public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 
         // the rows as the adapter builds them now
         public List<View> Rows() => Enumerable.Range(0, Count).Select(i => RawAdapter.GetView(i, null, this)).ToList();
@@ -287,7 +262,6 @@ namespace Android.Widget
         protected void FireSelected(int position)
         {
             if (position >= 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, position));
-            else NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
         }
 
         public class ItemClickEventArgs : EventArgs
@@ -302,11 +276,6 @@ namespace Android.Widget
         {
             public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { }
         }
-        public class NothingSelectedEventArgs : EventArgs
-        {
-            public NothingSelectedEventArgs(AdapterView parent) { Parent = parent; }
-            public AdapterView Parent { get; }
-        }
     }
 
     public class ListView : AdapterView
@@ -316,20 +285,12 @@ namespace Android.Widget
         public ListView(Context context) : base(context) { }
         public IListAdapter Adapter { get => adapter; set { adapter = value; checkedItems.Clear(); } }
         public override IAdapter RawAdapter => adapter;
-        public ChoiceMode ChoiceMode { get; set; }
         public void SetItemChecked(int position, bool value)
         {
-            if (ChoiceMode == ChoiceMode.Single) checkedItems.Clear();
             if (value) checkedItems.Add(position); else checkedItems.Remove(position);
         }
         public bool IsItemChecked(int position) => checkedItems.Contains(position);
         public void SetSelection(int position) { }
-        public void SmoothScrollToPosition(int position) { }
-        public override bool PerformItemClick(View view, int position, long id)
-        {
-            if (ChoiceMode != ChoiceMode.None) SetItemChecked(position, ChoiceMode == ChoiceMode.Single || !IsItemChecked(position));
-            return base.PerformItemClick(view, position, id);
-        }
     }
 
     public class GridView : AdapterView
@@ -341,7 +302,6 @@ namespace Android.Widget
         public void SetVerticalSpacing(int spacing) { }
         public void SetHorizontalSpacing(int spacing) { }
         public void SetSelection(int position) { }
-        public void SmoothScrollToPosition(int position) { }
     }
 
     public class Spinner : AdapterView
