@@ -34,13 +34,7 @@ namespace DpBoxReader.Tests
             return phone;
         }
 
-        string Until(PhoneDriver phone, Func<string, bool> done)
-        {
-            var screen = phone.Do("screen");
-            for (int i = 0; i < 50 && !done(screen); i++) seen.Append(screen = phone.Do("wait 0.2"));
-            Assert.True(done(screen), screen);
-            return screen;
-        }
+        string Until(PhoneDriver phone, Func<string, bool> done) => Until(phone, done, 50, seen);
 
 
         static string Setting(string path)

@@ -28,14 +28,6 @@ namespace DpBoxReader.Tests
             return phone;
         }
 
-        static string Until(PhoneDriver phone, Func<string, bool> done)
-        {
-            var screen = phone.Do("screen");
-            for (int i = 0; i < 60 && !done(screen); i++) screen = phone.Do("wait 0.2");
-            Assert.True(done(screen), screen);
-            return screen;
-        }
-
 
         string[] Csv() => File.ReadAllLines(Directory.GetFiles(Field).Max());     // the test's file (the one opened on connecting stays when the minute changed)
         string TestIndex(string id) => Load("FieldTestId.xml").SelectSingleNode("/body/FieldTestId/Item[@Id='" + id + "']/Index").InnerText;

@@ -26,13 +26,7 @@ namespace DpBoxReader.Tests
             return phone;
         }
 
-        static string Until(PhoneDriver phone, string text)
-        {
-            string screen = phone.Screen();
-            for (int i = 0; i < 40 && !screen.Contains(text); i++) screen = phone.Do("wait 0.25");
-            Assert.Contains(text, screen);
-            return screen;
-        }
+        static string Until(PhoneDriver phone, string text) => Until(phone, s => s.Contains(text), 50);
 
         string Setting(string path)
         {

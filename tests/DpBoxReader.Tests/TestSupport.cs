@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Android.Views;
 using Android.Widget;
 using Phone;
@@ -45,6 +46,15 @@ namespace DpBoxReader.Tests
             xml.GetDpList(-1);
             xml.AddSenorToTempList(type, sn, mv, bv, mp, bp, D(0), D(1), D(2), D(3), D(4), D(5), D(6), D(7), D(8), D(9), D(10), D(11), D(12), D(13), D(14));
             xml.SaveDpSensors(sn);
+        }
+
+        // the screen once `done` holds, waiting 0.2 s at a time (the app's timers are real); seen keeps the screens waited through
+        protected static string Until(PhoneDriver phone, Func<string, bool> done, int tries = 60, StringBuilder seen = null)
+        {
+            var screen = phone.Do("screen");
+            for (int i = 0; i < tries && !done(screen); i++) { screen = phone.Do("wait 0.2"); seen?.Append(screen); }
+            Assert.True(done(screen), screen);
+            return screen;
         }
 
         protected static string Text(PhoneDriver phone, string id) => phone.View<TextView>(id).Text;

@@ -51,16 +51,13 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
-        readonly Dictionary<string, object> extras = new Dictionary<string, object>();
         public Type ComponentType { get; }
         public string Action { get; set; }
         public Intent() { }
         public Intent(string action) { Action = action; }
         public Intent(Context context, Type type) { ComponentType = type; }
-        public Intent PutExtra(string name, string value) { extras[name] = value; return this; }
-        public Intent PutExtra(string name, int value) { extras[name] = value; return this; }
-        public Intent PutExtra(string name, bool value) { extras[name] = value; return this; }
-        public string GetStringExtra(string name) => extras.TryGetValue(name, out var v) ? v as string : null;
+        // no screen of the app puts extras on an intent
+        public string GetStringExtra(string name) => null;
     }
 
     public class DialogClickEventArgs : EventArgs
@@ -128,7 +125,7 @@ namespace Android.App
 
     public class Activity : ContextWrapper
     {
-        internal bool created, finished;
+        internal bool finished;
         readonly int generation = Platform.Generation;
         View content;
         public Menu OptionsMenu;
@@ -172,7 +169,6 @@ namespace Android.App
         internal void PerformCreate()
         {
             OnCreate(null);
-            created = true;
             if (finished) return;
             OnStart();
             OnPostCreate(null);
