@@ -14,6 +14,7 @@ namespace DpBoxReader
             try
             {
                 MyError = new ObjError();
+                ThisMenu.Clear();
                 BattItem = ThisMenu.Add("Battery");
                 BattItem.SetShowAsAction(ShowAsAction.Always);
                 BattItem.SetIcon(Resource.Drawable.full_battery24);
