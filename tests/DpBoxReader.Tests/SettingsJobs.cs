@@ -213,7 +213,7 @@ namespace DpBoxReader.Tests
             Assert.Matches("^00 Min 0[3-9] Sec$", elapsed);
             Assert.Contains("tv_qkr_timer TextView \"" + elapsed + "\"", phone.Do("wait 1.5"));
             phone.Do("click btn_qkr_ask");                                  // Read again: still one battery item
-            phone.Do("wait 1.5");
+            Until(phone, s => !s.Contains("menu 0 \"Battery\""));            // the new item has its first reading
             Assert.Single(phone.Top.OptionsMenu.Items);
             Assert.Contains("menu 0 \"LOW BATT: 11.2 Volt\" icon=batteryempty24", phone.Do("click btn_qkr_stop"));
             Assert.Contains("Quick reading stopped, the DpBox will be disconnected.", phone.Do("menu home"));
