@@ -21,5 +21,7 @@ namespace Android.Media
             Played?.Invoke("tone " + toneType + " " + durationMs + " ms (" + stream + ", volume " + volume + ")");
             return true;
         }
+
+        public void Release() { }
     }
 }
