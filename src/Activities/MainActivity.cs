@@ -129,7 +129,10 @@ namespace DpBoxReader
             {
                 if ((int)grantResults[i] != (int)Android.Content.PM.Permission.Granted)
                 {
-                    if ((permissions[i] != Manifest.Permission.ManageDocuments) && (permissions[i] != Manifest.Permission.BatteryStats))
+                    // Android denies, unasked, what it cannot grant: BLUETOOTH_CONNECT/SCAN before 12 (API 31), the storage permissions from 13 (API 33)
+                    if ((permissions[i] != Manifest.Permission.ManageDocuments) && (permissions[i] != Manifest.Permission.BatteryStats) &&
+                        ((int)Build.VERSION.SdkInt >= 31 || ((permissions[i] != Android.Manifest.Permission.BluetoothConnect) && (permissions[i] != Android.Manifest.Permission.BluetoothScan))) &&
+                        ((int)Build.VERSION.SdkInt < 33 || ((permissions[i] != Manifest.Permission.ReadExternalStorage) && (permissions[i] != Manifest.Permission.WriteExternalStorage))))
                     {
                         PermiOK = false;
                     }

@@ -87,6 +87,7 @@ namespace DpBoxReader.Tests
             screen = Do(phone, "press ok", "menu home");
             Assert.Contains("row 0: [x]  | TEXAM | T100", screen);
             Assert.DoesNotContain("T200", screen);
+            Assert.Contains("Instrument Not Set Properly", Do(phone, "click DpListAdd", "type TxySnAnI T300", "click TxtLblTexamAnI", "click TblRowAnI"));
         }
 
         [Fact]

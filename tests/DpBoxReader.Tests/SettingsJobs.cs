@@ -41,13 +41,18 @@ namespace DpBoxReader.Tests
             AddDpBox("TEXAM", "T100", "1.5", "-3", "2", "10");
             var phone = Settings();
             var screen = Until(phone, "TxtBt TextView \"DPBOX1234\" color=#FF8BC34A");
+            var socket = (Android.Bluetooth.BluetoothSocket)typeof(SettingsMain).GetField("btSocket", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(phone.Top);
+            phone.Do("click TblrDnT");
+            phone.Do("back");                                                   // Settings resumes and connects again: the earlier socket is closed
+            Until(phone, "TxtBt TextView \"DPBOX1234\" color=#FF8BC34A");
+            Assert.False(socket.IsConnected);
             foreach (var text in new[] { "TxtSelDpBatVol TextView \"T100\"", "TxtmSetSelMUnits TextView \"ASTM\"", "TxtmSetSelDnT TextView \"Default\"",
                 "TxtSelLang TextView \"English\"", "ImgBtm ImageView icon=GreenCircle", "TxtDataFilesBottom TextView \"SN: T100 Selected\" color=#FF008000" })
                 Assert.Contains(text, screen);
             Assert.Contains("system: android.settings.BLUETOOTH_SETTINGS", phone.Do("click TblrBT"));
             Assert.Equal("SettingsMain", phone.Top.GetType().Name);
 
-            foreach (var (row, target) in new[] { (0, "MainActivity"), (2, "CalibrationMain"), (3, "TestMain"), (4, "DataFiles"), (5, "DpList"), (6, "ProbeList"), (7, "SettingsMain") })
+            foreach (var (row, target) in new[] { (0, "MainActivity"), (2, "CalibrationMain"), (3, "TestMain"), (4, "DataFiles"), (5, "DpList"), (6, "ProbeList"), (7, "QkRead") })
             {
                 phone.Do("start SettingsMain");
                 Assert.StartsWith("== " + target, phone.Do("pick left_drawer " + row));

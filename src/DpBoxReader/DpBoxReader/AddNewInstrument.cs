@@ -342,6 +342,7 @@ namespace DpBoxReader
 
                         var intent = new Intent(this, typeof(DpList));
                         StartActivity(intent);
+                        Finish();
 
                     }
                     else
@@ -363,6 +364,7 @@ namespace DpBoxReader
 
                         var intent = new Intent(this, typeof(DpList));
                         StartActivity(intent);
+                        Finish();
                     }
                     else
                     {
@@ -422,7 +424,7 @@ namespace DpBoxReader
             InstSelected = true;
             if (TxtSn.Text != "")
             {
-                ActivateBottomButt();
+                CheckForm();
             };
 
            
@@ -545,6 +547,7 @@ namespace DpBoxReader
 				case Android.Resource.Id.Home:
 					var intent = new Intent(this, typeof(DpList));
 					StartActivity(intent);
+					Finish();
 					return true;
 				default:
 					return base.OnOptionsItemSelected(item);

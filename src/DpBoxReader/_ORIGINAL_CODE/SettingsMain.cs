@@ -162,7 +162,7 @@ namespace DpBoxReader
                 }
                 else if (MySelection == MyMultiLangMenu.MenuQuickReading)
                 {
-                    StartActivity(new Intent(this, typeof(SettingsMain)));
+                    StartActivity(new Intent(this, typeof(QkRead)));
                 }
             };
             TblrBT.Click += (e, f) =>
@@ -397,6 +397,7 @@ namespace DpBoxReader
                 mBTA.CancelDiscovery();
                 mBTA = null;
                 device = null;
+                if (btSocket != null) btSocket.Close();
                 btSocket = null;
                 outStream = null;
                 mBTA = BluetoothAdapter.DefaultAdapter;
@@ -407,6 +408,7 @@ namespace DpBoxReader
             }
             catch (Exception)
             {
+                if (btSocket != null) btSocket.Close();
                 return 0;
             }
         }
@@ -464,6 +466,7 @@ namespace DpBoxReader
             }
             catch (Exception)
             {
+                RunOnUiThread(() => { TxtBt.SetTextColor(Color.Red); TxtBt.Text = MyXml.GetLanguageString(Convert.ToInt16(MyXml.GetLanguageId()), GetString(Resource.String.NoDevFound)); });
             }
         }
 
@@ -476,7 +479,7 @@ namespace DpBoxReader
             Java.Lang.Thread.Sleep(200);
             foreach (BluetoothDevice btd in PairDevices)
             {
-                if (btd.Name.Contains("DPBOX") && MatchesFound == 1 && Connect(btd.Address) == 1)
+                if (btd.Name != null && btd.Name.Contains("DPBOX") && MatchesFound == 1 && Connect(btd.Address) == 1)
                 {
                     MatchesFound = 0;
                     DeviceResult = btd.Name + "-" + btd.Address;

@@ -190,7 +190,7 @@ namespace DpBoxReader
                         StartActivity(new Intent(this, typeof(DataFiles)));
                         break;
                     case "Quick Reading":
-                        StartActivity(new Intent(this, typeof(SettingsMain)));
+                        StartActivity(new Intent(this, typeof(QkRead)));
                         break;
                 }
 
@@ -224,7 +224,7 @@ namespace DpBoxReader
                 MyGlobal.SetValue("FileType", FileType);
 
                 
-                pd.Hide();
+                pd.Dismiss();
                 switch (MyCSV.FileType(selectedFromList, FileType))
                 {
                     case "TEXAM":
@@ -243,7 +243,7 @@ namespace DpBoxReader
             }
             else
             {
-                pd.Hide();
+                pd.Dismiss();
 
                 Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
                 builder.SetPositiveButton("OK", (sender, args) =>

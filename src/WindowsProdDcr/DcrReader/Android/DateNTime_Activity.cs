@@ -130,6 +130,7 @@ namespace DpBoxReader
                     }
 
                     StartActivity(new Intent(this, typeof(SettingsMain)));
+                    this.Finish();
             };
 
 
