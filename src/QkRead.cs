@@ -233,6 +233,7 @@ namespace DpBoxReader
                     {
                         MyMod.hGlassHide();
                         Connected = true;
+                        ErrorMessage = false;
                     }
                     catch (Exception objE)
                     {
@@ -420,7 +421,7 @@ namespace DpBoxReader
                     try
                     {
                         
-                        string [] StBTAddress = Result.Split('-');
+                        string [] StBTAddress = { Result.Substring(0, Result.LastIndexOf('-')), Result.Substring(Result.LastIndexOf('-') + 1) };
 
                         RunOnUiThread(() =>
                         {
@@ -658,7 +659,7 @@ namespace DpBoxReader
                     {
 
                         //DP Devices
-                        if (device.Name.Contains("DP"))
+                        if (device.Name != null && device.Name.Contains("DP"))
                         {
                         //Must find DP BOX and be able to connect
                         if (NoDevice == 1)

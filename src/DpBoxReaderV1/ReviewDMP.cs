@@ -590,6 +590,8 @@ namespace DpBoxReader
             }
             catch (Exception)
             {
+                PressureUnit = MyCsv.Pressure;
+                DisplacementUnit = MyCsv.Displacement;
             }
         }
         #endregion

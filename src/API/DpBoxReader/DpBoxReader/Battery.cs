@@ -104,7 +104,7 @@ namespace DpBoxReader
 
 	 				if((DeviceInfo != "No Selected Device") && DeviceInfo != "" ){
 						
-						string[] values = DeviceInfo.Split('-');
+						string[] values = { DeviceInfo.Substring(0, DeviceInfo.LastIndexOf('-')) };
 						
 	
 						RunOnUiThread(() => {	
@@ -132,8 +132,11 @@ namespace DpBoxReader
 						});
 					}
 												
-				}catch(Exception){
-					
+				}catch(Exception e){
+					RunOnUiThread(() => {
+						MyMod.hGlassHide();
+						new AlertDialog.Builder (this).SetMessage (e.Message).SetPositiveButton ("OK", delegate{}).Create().Show();
+					});
 				}
 			}					
 			
@@ -145,7 +148,7 @@ namespace DpBoxReader
 				Java.Lang.Thread.Sleep(200);	
 				
 				foreach (BluetoothDevice Btdevice in BondedDevices){
-					if(Btdevice.Name.Contains("DPBOX") & Gotit == 1){	
+					if(Btdevice.Name != null && Btdevice.Name.Contains("DPBOX") & Gotit == 1){	
 						if(Connect(Btdevice.Address) == 1){
 							Gotit = 0;
 							BTDevice = Btdevice.Name + "-" + Btdevice.Address ;
@@ -188,7 +191,7 @@ namespace DpBoxReader
 							
 					btSocket.Connect();
 					return 1;
-				}catch (Exception){return 0;}
+				}catch (Exception){if (btSocket != null){try{btSocket.Close();}catch (Exception){}} return 0;}
 			}
 
 		//*********************************************************
