@@ -103,8 +103,8 @@ namespace DpBoxReader
         {
             try
             {
-                byte[] mBuffer = new byte[100];
-                int DataLength = mStream.Read(mBuffer, 0, mBuffer.Length);
+                byte[] mBuffer = new byte[101];
+                int DataLength = mStream.Read(mBuffer, 0, mBuffer.Length - 1);
                 Boolean RetVal = false;
                 string str1 = "";
                 for (int i = 0; i < DataLength; i++)
@@ -181,8 +181,8 @@ namespace DpBoxReader
             {
                 string PROBEXConfirm = "100110120012200E102CDE1CD";
                 string strConfirm = "";
-                byte[] mBufferC = new byte[100];
-                int DataLengthC = mStream.Read(mBufferC, 0, mBufferC.Length);
+                byte[] mBufferC = new byte[101];
+                int DataLengthC = mStream.Read(mBufferC, 0, mBufferC.Length - 1);
                 for (int i = 0; i < DataLengthC; i++)
                 {
                     strConfirm +=BitConverter.ToUInt16(mBufferC, i).ToString("X");
@@ -206,7 +206,7 @@ namespace DpBoxReader
                 objXml MyXml = new objXml();
                 StrUnitType = MyXml.GetSelectedDPType();
                 inStream = btSocket.InputStream;
-                inStream.Flush();
+                while (System.IO.AndroidExtensions.IsDataAvailable(inStream)) inStream.Read(new byte[100], 0, 100);
                 switch (StrUnitType)
                 {
                     case "PROBEX":

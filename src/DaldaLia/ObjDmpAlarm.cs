@@ -188,17 +188,20 @@ namespace DpBoxReader
                         {
                             ToneGenerator Tone = new ToneGenerator(Android.Media.Stream.Alarm, 100);
                             Tone.StartTone(Android.Media.Tone.CdmaAlertCallGuard, 200);
+                            System.Threading.Tasks.Task.Delay(200).ContinueWith(t => Tone.Release());
                         }
                         break;
 
                     case 1:
                         ToneGenerator Tone1 = new ToneGenerator(Android.Media.Stream.Alarm, 75);
                         Tone1.StartTone(Android.Media.Tone.CdmaEmergencyRingback, 250);
+                        System.Threading.Tasks.Task.Delay(250).ContinueWith(t => Tone1.Release());
                         break;
 
                     case 2:
                         ToneGenerator Tone2 = new ToneGenerator(Android.Media.Stream.Alarm, 100);
                         Tone2.StartTone(Android.Media.Tone.CdmaHighPbxSX4, 500);
+                        System.Threading.Tasks.Task.Delay(500).ContinueWith(t => Tone2.Release());
                         break;
                 }
             }

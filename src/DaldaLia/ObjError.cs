@@ -50,9 +50,8 @@ namespace DpBoxReader
                 Minute = MyCsv.Add02Minute(ReadTime.Minute.ToString());
                 TimeStamp = ReadTime.Year.ToString() + "-" + ReadTime.Month.ToString() + "-" + ReadTime.Day.ToString() + " " + ReadTime.Hour.ToString() + ":" + Minute;
 
-                writetext = new StreamWriter(ErrPath, true);
-                writetext.WriteLine(TimeStamp + ";" + AppObject + ";" + AppMethod + ";" + ErrorMessage + ";" + ErrorSource);
-                writetext.Close();
+                using (writetext = new StreamWriter(ErrPath, true))
+                    writetext.WriteLine(TimeStamp + ";" + AppObject + ";" + AppMethod + ";" + ErrorMessage + ";" + ErrorSource);
             }
             catch (Exception ee)
             {  }

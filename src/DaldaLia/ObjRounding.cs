@@ -218,7 +218,7 @@ namespace DpBoxReader
 
                 if (D1a == "0" && D1b == "0" && D1c == "0" && D1d == "0" && D1e == "0" &&
                     D2a == "0" && D2b == "0" && D2c == "0" && D2d == "0" && D2e == "0" &&
-                    D3a == "0" && D3c == "0" && D3d == "0" && D3e == "0")
+                    D3a == "0" && D3b == "0" && D3c == "0" && D3d == "0" && D3e == "0")
                 {
                     _DisplacementUnit = "Hz";
                 }

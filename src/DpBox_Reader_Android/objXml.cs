@@ -1063,7 +1063,17 @@ namespace DpBoxReader
             currentNode.InnerText = Sensor2;
 
             XmlNode sensor1 = doc.SelectSingleNode("/body/Sensors/Item[@SN='" + SN1 + "']/Type");
-            if ((sensor1.InnerText == "DMP") || (sensor1.InnerText == "GOODMAN JACK"))
+            bool displacement2 = (Sensor2 == "DMP") || (Sensor2 == "GOODMAN JACK");
+            XmlNode calibration1 = sensor1.ParentNode.SelectSingleNode("Calibration");
+            if (calibration1.SelectSingleNode(displacement2 ? "Displacement" : "Volume") == null)
+            {
+                // the new sensor is of another kind: its calibration nodes take the place of the old kind's
+                XmlElement kind2 = doc.CreateElement(string.Empty, displacement2 ? "Displacement" : "Volume", string.Empty);
+                foreach (string name in displacement2 ? new[] { "D1a", "D1b", "D1c", "D1d", "D1e", "D2a", "D2b", "D2c", "D2d", "D2e", "D3a", "D3b", "D3c", "D3d", "D3e" } : new[] { "m", "b" })
+                    kind2.AppendChild(doc.CreateElement(string.Empty, name, string.Empty));
+                calibration1.ReplaceChild(kind2, calibration1.FirstChild);
+            }
+            if (displacement2)
             {
                 XmlNode nodeD1a = doc.SelectSingleNode("/body/Sensors/Item[@SN='" + SN1 + "']/Calibration/Displacement/D1a");
                 XmlNode nodeD1b = doc.SelectSingleNode("/body/Sensors/Item[@SN='" + SN1 + "']/Calibration/Displacement/D1b");
@@ -1097,7 +1107,7 @@ namespace DpBoxReader
                 nodeD3d.InnerText = D3d;
                 nodeD3e.InnerText = D3e;
             }
-            else if ((sensor1.InnerText == "PROBEX") || (sensor1.InnerText == "TEXAM"))
+            else if ((Sensor2 == "PROBEX") || (Sensor2 == "TEXAM"))
             {
                 XmlNode currentNodeMv = doc.SelectSingleNode("/body/Sensors/Item[@SN='" + SN1 + "']/Calibration/Volume/m");
                 XmlNode currentNodeBv = doc.SelectSingleNode("/body/Sensors/Item[@SN='" + SN1 + "']/Calibration/Volume/b");
@@ -2962,7 +2972,7 @@ namespace DpBoxReader
                     XmlNode nodeTD = doc.SelectSingleNode("/body/FieldTestId/Item[@Id='" + currentSelId + "']/TestDate");
                     ftd.TestDate = nodeTD.InnerText;
 
-                    XmlNode nodeInt = doc.SelectSingleNode("/body/FieldTestId/Item[@Id='" + currentSelId + "']/Sensor");
+                    XmlNode nodeInt = doc.SelectSingleNode("/body/FieldTestId/Item[@Id='" + currentSelId + "']/Instrument");
                     ftd.Instrument = nodeInt.InnerText;
 
                     XmlNode nodePT = doc.SelectSingleNode("/body/FieldTestId/Item[@Id='" + currentSelId + "']/ProbeType");

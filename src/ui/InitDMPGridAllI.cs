@@ -361,7 +361,7 @@ namespace DpBoxReader
             try
             {
                 int i;
-                for (i = 0; i < viewModel.Info.Count; i = i + 8)
+                for (i = 0; i < viewModel.Info.Count; i++)
                 {
                     if (viewModel.Info[i].Linfo.Trim() == "C")
                     {

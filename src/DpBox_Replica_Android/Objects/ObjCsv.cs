@@ -493,6 +493,7 @@ namespace DpBoxReader
                 }
             }
 
+            ReadText.Close();
             return Instrument;
         }
 
@@ -562,7 +563,7 @@ namespace DpBoxReader
             }
             catch (Exception e)
             {
-                err.NewEntry("ObjCsv", "WriteLine", e.Message, e.Source);
+                (err ?? new ObjError()).NewEntry("ObjCsv", "WriteLine", e.Message, e.Source);
             }
 
         }
@@ -658,6 +659,7 @@ namespace DpBoxReader
                 }
             }
 
+            ReadText.Close();
             return _FullData;
         }
 
@@ -715,6 +717,7 @@ namespace DpBoxReader
                 }
             }
 
+            ReadText.Close();
             return _FullData;
         }
 
@@ -762,6 +765,7 @@ namespace DpBoxReader
                 }
             }
 
+            ReadText.Close();
             return _FullData.ToArray();
         }
 
@@ -806,6 +810,7 @@ namespace DpBoxReader
                 }
             }
 
+            ReadText.Close();
             return _FullData.ToArray();
         }
 
@@ -864,6 +869,7 @@ namespace DpBoxReader
                 }
             }
 
+            ReadText.Close();
             return TestDetails;
         }
 
@@ -908,6 +914,7 @@ namespace DpBoxReader
 
             Details.Add(CsvTextId);
 
+            ReadText.Close();
             return Details;
         }
 
@@ -943,6 +950,7 @@ namespace DpBoxReader
 
             Details.Add(CsvTextId);
 
+            ReadText.Close();
             return Details;
         }
 

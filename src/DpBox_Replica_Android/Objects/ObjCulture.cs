@@ -22,7 +22,7 @@ namespace DpBoxReader
             try
             {
 
-                Final = float.Parse(Value);
+                Final = float.Parse(Value, System.Globalization.NumberStyles.Float);
                 return Final;
             }
             catch (Exception)
