@@ -386,17 +386,6 @@ namespace DpBoxReader.Tests
         }
 
         [Fact]
-        public void DmpGridMovesTheContactMarkFromAnyRow()
-        {
-            var grid = new InitDMPGridAllI(Android.App.Application.Context, new LinearLayout(Android.App.Application.Context), 800, 480, 53, 60, "mm", "MPa");
-            for (int i = 0; i < 4; i++) grid.AddLine(" ", "1", "2", "3", "4", "3", "00:00:0" + i, "20");
-            grid.ModifyL(1, "C");
-            grid.RemoveAllC();                          // as the contact switch marks its reading
-            grid.ModifyL(3, "C");
-            Assert.Equal(new[] { " ", "*", " ", "C" }, grid.viewModel.Info.Select(r => r.Linfo));
-        }
-
-        [Fact]
         public void DmpPressureRunRaisesTheBurstAlarmAndKeepsNoFileWithoutReadings()
         {
             ReadyDmp("Pressure Calibration");

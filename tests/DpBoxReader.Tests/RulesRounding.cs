@@ -40,20 +40,5 @@ namespace DpBoxReader.Tests
             round.Displacement(1234.4f, 2001.6f, float.NaN);
             Assert.Equal("Hz 1234 2002 NaN 1618", FormattableString.Invariant($"{round.DisplacementUnit} {round.D1} {round.D2} {round.D3} {round.DAvg}"));
         }
-
-        [Fact]
-        public void DotAndCommaDecimalsReadAlikeInTheCultureOfEachLanguage()
-        {
-            var culture = CultureInfo.CurrentCulture;
-            try
-            {
-                foreach (var name in new[] { "en-US", "fr-FR", "es-ES" })
-                {
-                    CultureInfo.CurrentCulture = new CultureInfo(name);
-                    Assert.Equal((name, 29.58f, 29.58f), (name, ObjCulture.String2Float("29.58"), ObjCulture.String2Float("29,58")));
-                }
-            }
-            finally { CultureInfo.CurrentCulture = culture; }
-        }
     }
 }

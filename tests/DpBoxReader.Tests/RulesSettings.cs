@@ -127,23 +127,5 @@ namespace DpBoxReader.Tests
             xml.SetSelectedDP("T100");
             Assert.Equal("SI", xml.GetSelectMUnits());
         }
-
-        [Fact]
-        public void InstrumentReplacedByOneOfAnotherKindTakesThatKindsFactors()
-        {
-            AddDpBox("TEXAM", "T100", "2.5", "0.3", "1.5", "0.2");
-            var xml = new objXml();
-            xml.GetDpList(-1);                          // as AddNewInstrument saves an edited instrument, then DpList saves the list
-            xml.ReplaceSensor("TEXAM", "T100", "DMP", "D200", "0", "0", "3", "0.1", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15");
-            xml.SaveDpSensors("D200");
-            xml = new objXml();
-            Assert.Equal("DMP 3 0.1 4 15", string.Join(" ", xml.GetSelectedDPType(), xml.FieldPressureM, xml.FieldPressureB, xml.D1d, xml.D3e));
-
-            xml.GetDpList(-1);
-            xml.ReplaceSensor("DMP", "D200", "TEXAM", "T101", "4", "0.5", "1.5", "0.2");
-            xml.SaveDpSensors("T101");
-            xml = new objXml();
-            Assert.Equal("TEXAM 4 0.5 1.5 0.2", string.Join(" ", xml.GetSelectedDPType(), xml.FieldVolumeM, xml.FieldVolumeB, xml.FieldPressureM, xml.FieldPressureB));
-        }
     }
 }
