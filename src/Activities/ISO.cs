@@ -45,6 +45,7 @@ namespace DpBoxReader
                 MyXml.SetSelectMUnits("ISO", b3.Text, b1.Text, b2.Text, "0");
 
                 StartActivity(new Intent(this, typeof(SettingsMain)));
+                Finish();
 
             };
         }

@@ -41,6 +41,7 @@ namespace DpBoxReader
             {
                 MyXml.SetLanguageId(selectedFromList,this);
                 StartActivity(new Intent(this, typeof(SettingsMain)));
+                Finish();
             };
 
             FillLanguageList();

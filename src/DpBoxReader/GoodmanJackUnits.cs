@@ -47,6 +47,7 @@ namespace DpBoxReader
                     this.MyXml.SetSelectMUnits("GOODMANJACK", SelIso.Text, SelPress.Text, "0", SelDispla.Text);
 
                     this.StartActivity(new Intent(this, typeof(SettingsMain)));
+                    this.Finish();
                 }; 
         }
 
