@@ -43,6 +43,14 @@ namespace DpBoxReader.Tests
         static List<string> Points(PhoneDriver phone, string chart, int series) =>
             phone.View<Com.Syncfusion.Charts.SfChart>(chart).Series[series].Points().Select(p => F((float)p.X) + ";" + F((float)p.Y)).ToList();
 
+        // the UI thread busy for a second, so a timer tick is already queued when the button's press runs; the screen after the tick
+        static string PressWithTickQueued(PhoneDriver phone, string button)
+        {
+            System.Threading.Thread.Sleep(1100);
+            phone.Dialog.Press(button);
+            return phone.Do("screen");
+        }
+
         static string F(float value) => value.ToString(CultureInfo.InvariantCulture);
         static float P(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
@@ -161,9 +169,23 @@ namespace DpBoxReader.Tests
             Assert.Equal("2", TestIndex("T1"));
             Assert.Equal("2", Load("DpBoxSetup.xml").SelectSingleNode("//Probes/Item[@SN='P1']/Utilization").InnerText);     // one use on connecting, one on starting
 
+            phone.Do("click StopFieldTest");     // a test stopped mid countdown leaves the next one its whole countdown
+            Until(phone, s => phone.Dialog?.Message == "Save Current Readings as Initial Values?");
+            phone.Do("press Do Not Save");
+            phone.Do("click TimerButton");
+            phone.Do("click StopFieldTest");
+            phone.Do("press End Field Test");
+            phone.Do("click StopFieldTest");
+            Until(phone, s => phone.Dialog?.Message == "Save Current Readings as Initial Values?");
+            phone.Do("press Do Not Save");
+            phone.Do("click TimerButton");
+            Until(phone, s => Text(phone, "TxtLevel1") == "L1");
+            Assert.Equal("2", Text(phone, "TxtTimer"));
+
             phone.Do("menu home");
+            Assert.DoesNotContain("exception", PressWithTickQueued(phone, "End Field Test"));
             Assert.StartsWith("== TestMain", phone.Do("press OK"));
-            Assert.Equal("T1_002", Text(phone, "TxtmTestIdInfo"));
+            Assert.Equal("T1_003", Text(phone, "TxtmTestIdInfo"));
         }
 
         [Fact]
@@ -234,7 +256,7 @@ namespace DpBoxReader.Tests
                 Assert.True(Shown(phone, shown), shown);
             }
             all = Rows(phone.Do("menu home"), "LLSFGridAll");
-            phone.Do("press End FieldTest");
+            Assert.DoesNotContain("exception", PressWithTickQueued(phone, "End FieldTest"));
             Assert.StartsWith("== TestMain", phone.Do("press OK"));
 
             var csv = Csv();
@@ -276,7 +298,7 @@ namespace DpBoxReader.Tests
             Until(phone, s => Shown(phone, "Lay01CI02"));
 
             phone.Do("menu home");
-            phone.Do("press End FieldTest");
+            Assert.DoesNotContain("exception", PressWithTickQueued(phone, "End FieldTest"));
             Assert.StartsWith("== TestMain", phone.Do("press OK"));
             var csv = Csv();
             Assert.Contains("Tube Lenght:;2 (ft)", csv);

@@ -593,6 +593,7 @@ namespace DpBoxReader
                 ChartZoomPanBehavior zoomPanBehavior = new ChartZoomPanBehavior();
                 zoomPanBehavior.SelectionZoomingEnabled = true;
                 zoomPanBehavior.ZoomingEnabled = true;
+                chart.Behaviors.Clear();
                 chart.Behaviors.Add(zoomPanBehavior);
             }
             catch (System.Exception)
@@ -630,6 +631,7 @@ namespace DpBoxReader
                 ChartZoomPanBehavior zoomPanBehavior = new ChartZoomPanBehavior();
                 zoomPanBehavior.SelectionZoomingEnabled = true;
                 zoomPanBehavior.ZoomingEnabled = true;
+                ChartExt.Behaviors.Clear();
                 ChartExt.Behaviors.Add(zoomPanBehavior);
             }
             catch (System.Exception)
@@ -789,7 +791,7 @@ namespace DpBoxReader
             }
             catch (System.Exception)
             {
-                //Empty Catch
+                RunOnUiThread(() => NoDeviceFound());
             }
         }
         private void GetBTDeviceChoice()
@@ -979,6 +981,7 @@ namespace DpBoxReader
             {
                 ToneGenerator toneGen1 = new ToneGenerator(Stream.Alarm, 80);
                 toneGen1.StartTone(Tone.CdmaAlertCallGuard, 200);
+                System.Threading.Tasks.Task.Delay(200).ContinueWith(t => toneGen1.Release());
             }
             catch (System.Exception)
             {
@@ -1026,7 +1029,7 @@ namespace DpBoxReader
                 Java.Lang.Thread.Sleep(200);
                 foreach (BluetoothDevice dev in pairedDevices)
                 {
-                    if (dev.Name.Contains("DP") && (thefirsttry == 1) && (Connect(dev.Address) == 1))
+                    if (dev.Name != null && dev.Name.Contains("DP") && (thefirsttry == 1) && (Connect(dev.Address) == 1))
                     {
                         thefirsttry = 0;
                         qresult = dev.Name + "-" + dev.Address;
@@ -1116,6 +1119,8 @@ namespace DpBoxReader
             {
                 RunOnUiThread(() =>
                 {
+                    try
+                    {
                     TxtbTime.Text = UptdateTime(TxtbTime.Text);
                     if (_countSeconds != TimerMaxValue)
                     {
@@ -1130,7 +1135,7 @@ namespace DpBoxReader
                             TxtProbField.Text = TimerMaxValue.ToString();
                             _countSeconds = 0;
                             ProgBarFieldDmp.Progress = 0;
-                            ThreadPool.QueueUserWorkItem((o) => { TakeReading(); });
+                            TakeReading();
                         }
                     }
                     if (DataSent)
@@ -1193,6 +1198,7 @@ namespace DpBoxReader
 
                                         ToneGenerator toneGen1 = new ToneGenerator(Stream.Alarm, 75);
                                         toneGen1.StartTone(Tone.CdmaEmergencyRingback, 250);
+                                        System.Threading.Tasks.Task.Delay(250).ContinueWith(t => toneGen1.Release());
                                     }
                                 }
 
@@ -1223,6 +1229,11 @@ namespace DpBoxReader
                         DataSent = true;
                     }
                     GC.Collect();
+                    }
+                    catch (System.Exception)
+                    {
+                        //Empty Catch
+                    }
                 });
             }
             catch (System.Exception)

@@ -382,7 +382,8 @@ namespace DpBoxReader
 
             ConnectionChk = 0;
 
-            TimerMaxValue = _countSeconds;
+            _countSeconds = TimerMaxValue;
+            TimerStarted = false;
 
             InitialReading = true;
 
@@ -452,7 +453,7 @@ namespace DpBoxReader
             }
             catch (System.Exception ex)
             {
-
+                RunOnUiThread(() => NoDeviceFound());
             }
 
         }
@@ -609,7 +610,7 @@ namespace DpBoxReader
 
             foreach (var device in pairedDevices)
             {
-                if (device.Name.Contains("DP") && FirstPass == 1)
+                if (device.Name != null && device.Name.Contains("DP") && FirstPass == 1)
                 {
                     if (Connect(device.Address) == 1)
                     {
@@ -642,6 +643,13 @@ namespace DpBoxReader
             }
             catch (System.Exception ex)
             {
+                try
+                {
+                    btSocket.Close();
+                }
+                catch (System.Exception)
+                {
+                }
                 return 0;
             }
         }
@@ -705,6 +713,8 @@ namespace DpBoxReader
                     Processing = true;
                     RunOnUiThread(() =>
                     {
+                        try
+                        {
                         TimermSec += 1;
 
                         if (_countSeconds != TimerMaxValue)
@@ -764,9 +774,13 @@ namespace DpBoxReader
 
                             DataSent = true;
                         }
-                    });
+                        }
+                        catch (System.Exception ex)
+                        {
+                        }
 
-                    Processing = false;
+                        Processing = false;
+                    });
                 }
                 GC.Collect();
             }
@@ -800,6 +814,7 @@ namespace DpBoxReader
                 {
                     ToneGenerator tone = new ToneGenerator(Android.Media.Stream.Alarm, 100);
                     tone.StartTone(Tone.CdmaAlertCallGuard, 200);
+                    System.Threading.Tasks.Task.Delay(200).ContinueWith(t => tone.Release());
 
                     GetTimeStamp();
                     MyCsv.WriteLine("Field", MyXml.GetFieldTestIDName(MyXml.GetSelectedDP(), MyXml.GetSelectedProbe(), true),
@@ -895,6 +910,7 @@ namespace DpBoxReader
             zoomPanBehavior.SelectionZoomingEnabled = true;
             zoomPanBehavior.ZoomingEnabled = true;
 
+            chart.Behaviors.Clear();
             chart.Behaviors.Add(zoomPanBehavior);
         }
 
@@ -1114,6 +1130,7 @@ namespace DpBoxReader
                 {
                     ToneGenerator tone = new ToneGenerator(Android.Media.Stream.Alarm, 100);
                     tone.StartTone(Tone.CdmaAlertCallGuard, 200);
+                    System.Threading.Tasks.Task.Delay(200).ContinueWith(t => tone.Release());
 
                     TxtPressureVal.SetTextColor(Android.Graphics.Color.Red);
                 }
@@ -1126,6 +1143,7 @@ namespace DpBoxReader
                 {
                     ToneGenerator tone = new ToneGenerator(Android.Media.Stream.Alarm, 100);
                     tone.StartTone(Tone.CdmaAlertCallGuard, 200);
+                    System.Threading.Tasks.Task.Delay(200).ContinueWith(t => tone.Release());
 
                     TxtVolumeVal.SetTextColor(Android.Graphics.Color.Red);
                 }

@@ -512,6 +512,7 @@ namespace DpBoxReader
                 ChartZoomPanBehavior zoomPanBehavior = new ChartZoomPanBehavior();
                 zoomPanBehavior.SelectionZoomingEnabled = true;
                 zoomPanBehavior.ZoomingEnabled = true;
+                chart.Behaviors.Clear();
                 chart.Behaviors.Add(zoomPanBehavior);
             }
             catch (System.Exception)
@@ -629,7 +630,7 @@ namespace DpBoxReader
             }
             catch (System.Exception)
             {
-
+                RunOnUiThread(() => NoDeviceFound());
             }
         }
 
@@ -730,6 +731,7 @@ namespace DpBoxReader
             {
                 ToneGenerator toneGen1 = new ToneGenerator(Android.Media.Stream.Alarm, 80);
                 toneGen1.StartTone(Android.Media.Tone.CdmaAlertCallGuard, 200);
+                System.Threading.Tasks.Task.Delay(200).ContinueWith(t => toneGen1.Release());
             }
             catch (System.Exception)
             {
@@ -751,7 +753,7 @@ namespace DpBoxReader
 
                 foreach (BluetoothDevice device in pairedDevices)
                 {
-                    if ((device.Name.Contains("DP") & TryConnect == 1) && (Connect(device.Address) == 1))
+                    if ((device.Name != null && device.Name.Contains("DP") & TryConnect == 1) && (Connect(device.Address) == 1))
                     {
                         TryConnect = 0;
                         Result = device.Name + "-" + device.Address;
@@ -823,6 +825,8 @@ namespace DpBoxReader
             {
                 RunOnUiThread(() =>
                 {
+                    try
+                    {
                     if (DataSent)
                     {
                         ConnectionChk++;
@@ -862,6 +866,11 @@ namespace DpBoxReader
                         DataSent = true;
                     }
                     GC.Collect();
+                    }
+                    catch (System.Exception)
+                    {
+
+                    }
                 });
             }
             catch (System.Exception)
