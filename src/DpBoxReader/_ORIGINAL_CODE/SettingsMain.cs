@@ -451,7 +451,7 @@ namespace DpBoxReader
                 }
                 if (LastBtDevice != "No Selected Device" && LastBtDevice != "")
                 {
-                    var LastBtName = LastBtDevice.Split('-');
+                    var LastBtName = new[] { LastBtDevice.Remove(LastBtDevice.LastIndexOf('-')) };
                     RunOnUiThread(() => {
                         TxtBt.Text = LastBtName[0];
                         int intColor = (int)Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.LightGreen);

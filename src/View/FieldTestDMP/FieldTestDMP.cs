@@ -807,7 +807,7 @@ namespace DpBoxReader
                 {
                     RunOnUiThread(() =>
                     {
-                        var split = Result.Split('-');
+                        var split = new[] { Result.Remove(Result.LastIndexOf('-')) };
                         StrDpBoxSN = split[0].Replace("DP", "");
                         Connected();
                     });

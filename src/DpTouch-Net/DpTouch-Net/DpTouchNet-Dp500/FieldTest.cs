@@ -475,7 +475,7 @@ namespace DpBoxReader
                     {
                         RunOnUiThread(() =>
                         {
-                            string[] strArr = Result.Split('-');
+                            string[] strArr = { Result.Remove(Result.LastIndexOf('-')) };
                             StrDpBoxSN = strArr[0].Replace("DP", "");
                             Connected();
                         });

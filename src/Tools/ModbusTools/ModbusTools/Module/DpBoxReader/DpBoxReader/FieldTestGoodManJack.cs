@@ -650,7 +650,7 @@ namespace DpBoxReader
                 {
                     RunOnUiThread(() =>
                     {
-                        string[] seg = Result.Split('-');
+                        string[] seg = { Result.Remove(Result.LastIndexOf('-')) };
                         StrDpBoxSN = seg[0].Replace("DP", "");
                         Connected();
                     });
