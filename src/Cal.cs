@@ -127,7 +127,7 @@ namespace DpBoxReader
 
             TblrModFacSet.Click += delegate (object e, EventArgs f) { GotoCal2(); };
             TxtModFacSet.Click += delegate (object e, EventArgs f) { GotoCal2(); };
-            BtCancel.Click += delegate (object e, EventArgs f) { StartActivity(new Intent(this, typeof(CalibrationType))); };
+            BtCancel.Click += delegate (object e, EventArgs f) { StartActivity(new Intent(this, typeof(CalibrationType))); this.Finish(); };
         }
         public void GotoCal2()
         {

@@ -119,6 +119,7 @@ namespace DpBoxReader
                     }
 
                     StartActivity(new Android.Content.Intent(this, typeof(CalibrationMain)));
+                    Finish();
                 }
                 else
                 {

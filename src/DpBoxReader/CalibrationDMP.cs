@@ -385,6 +385,12 @@ namespace DpBoxReader
             base.OnPause();
             _locMgr.RemoveUpdates(this);
         }
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            StopTimer();
+            resetConnection();
+        }
 
         public void OnLocationChanged(Location location)
         {
@@ -807,7 +813,7 @@ namespace DpBoxReader
             }
             catch (System.Exception ex)
             {
-
+                RunOnUiThread(() => NoDeviceFound());
             }
         }
         private void GetBTDeviceChoice()
@@ -1057,6 +1063,7 @@ namespace DpBoxReader
             {
                 Android.Media.ToneGenerator toneG = new Android.Media.ToneGenerator(Android.Media.Stream.Alarm, 80);
                 toneG.StartTone(Android.Media.Tone.CdmaAlertCallGuard, 200);
+                System.Threading.Tasks.Task.Delay(200).ContinueWith(t => toneG.Release());
             }
             catch (System.Exception ex)
             {
@@ -1110,7 +1117,7 @@ namespace DpBoxReader
                 foreach (BluetoothDevice Device in pairedDevices)
                 {
 
-                    if (Device.Name.Contains("DP") && NoDeviceFound == 1)
+                    if (Device.Name != null && Device.Name.Contains("DP") && NoDeviceFound == 1)
                     {
                         if (Connect(Device.Address) == 1)
                         {
@@ -1291,6 +1298,7 @@ namespace DpBoxReader
 
                                         Android.Media.ToneGenerator toneG = new Android.Media.ToneGenerator(Android.Media.Stream.Alarm, 75);
                                         toneG.StartTone(Android.Media.Tone.CdmaEmergencyRingback, 250);
+                                        System.Threading.Tasks.Task.Delay(250).ContinueWith(t => toneG.Release());
 
                                     }
                                 }

@@ -322,6 +322,28 @@ namespace DpBoxReader.Tests
         }
 
         [Fact]
+        public void TexamRunStoppedMidCountdownKeepsTheTimerLength()
+        {
+            ReadyTexam();
+            var phone = Start("12.6,20,50,2000");
+            phone.Do("click img_CalInfo");
+            Until(phone, s => s.Contains(InitialPrompt));
+            phone.Do("press Do Not Save");
+            foreach (var stop in new[] { true, false })
+            {
+                phone.Do("click imgBtStopCalibration");
+                Assert.Equal(2, phone.View<ProgressBar>("PrgbCal").Progress);
+                Until(phone, s => s.Contains(InitialPrompt));
+                phone.Do("press Do Not Save");
+                phone.Do("click TimerClick");
+                if (stop) phone.Do("click imgBtStopCalibration");
+                if (stop) phone.Do("press End Calibration");
+            }
+            Until(phone, s => Rows(s, "LLSFGrid").Count == 1);
+            Assert.Equal("2", Text(phone, "txtProbCal"));
+        }
+
+        [Fact]
         public void TexamRunWithoutDpBoxOffersRetryAndKeepsNoFileWithoutReadings()
         {
             ReadyTexam();

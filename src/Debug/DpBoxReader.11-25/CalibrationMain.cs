@@ -197,6 +197,7 @@ namespace DpBoxReader
                     {
                         StartActivity(new Intent(this, typeof(Calibration)));
                     }
+                    mProgressDialog.Dismiss();
                 }
                 else
                 {

@@ -61,7 +61,7 @@ namespace DpBoxReader
             MyXml = new objXml();
             InstrumentSelected = MyXml.GetSelectedDPType();
             CalType = MyXml.GetCalibrationType(InstrumentSelected);
-            ActivateBottomButt();
+            if (CalType != "None") ActivateBottomButt();
             RdoDMPDis.CheckedChange += (e, f) =>
             {
                 if (RdoDMPDis.Checked)

@@ -309,7 +309,8 @@ namespace DpBoxReader
 
             InitialReading = true;
 
-            TimerMaxValue = _countSeconds;
+            TimerStarted = false;
+            _countSeconds = TimerMaxValue;
 
             Data = new ObservableCollection<ChartDataItem>();
             dataTemp = new ObservableCollection<ChartDataItem>();
@@ -458,6 +459,13 @@ namespace DpBoxReader
             base.OnPause();
             _locMgr.RemoveUpdates(this);
         }//End OnPause
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            _timer.Stop();
+            resetConnection();
+        }//End OnDestroy
 
         public void OnLocationChanged(Location location)
         {
@@ -663,7 +671,7 @@ namespace DpBoxReader
 
                 foreach (BluetoothDevice btDevice in devices)
                 {
-                    if (btDevice.Name.Contains("DP"))
+                    if (btDevice.Name != null && btDevice.Name.Contains("DP"))
                     {
                         if ( NoDeviceFound == 1 && Connect(btDevice.Address) == 1)
                         {
@@ -735,6 +743,7 @@ namespace DpBoxReader
             }
             catch (Exception e)
             {
+                RunOnUiThread(() => NoDeviceFound());
             }
 
         } //End of ToggleBlueTooth
@@ -906,7 +915,7 @@ namespace DpBoxReader
             String minuteResult = MyCsv.Add02Minute(dt.Minute.ToString());
             String secondResult = MyCsv.Add02Minute(dt.Second.ToString());
 
-            TimeStamp = dt.Year + "-" + dt.Month + "-" + dt.Day + " " + dt.Hour + ":" + minuteResult + ":" + secondResult;
+            TimeStamp = dt.Year + "-" + MyCsv.Add02Minute(dt.Month.ToString()) + "-" + MyCsv.Add02Minute(dt.Day.ToString()) + " " + MyCsv.Add02Minute(dt.Hour.ToString()) + ":" + minuteResult + ":" + secondResult;
 
             String[] tmpStr = TimeStamp.Split(' ');
 
@@ -925,6 +934,7 @@ namespace DpBoxReader
                 ToneGenerator tg = new ToneGenerator(Android.Media.Stream.Alarm, 100);
 
                 tg.StartTone(Tone.CdmaAlertCallGuard, 200);
+                System.Threading.Tasks.Task.Delay(200).ContinueWith(t => tg.Release());
 
                 GetTimeStamp();
 
