@@ -733,6 +733,14 @@ namespace DpBoxReader
             
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            if (_timer != null)
+                _timer.Stop();
+            resetConnection();
+        }
+
         #region Timer Stuff
 
 
@@ -780,6 +788,7 @@ namespace DpBoxReader
             }
             catch (Exception objE)
             {
+                RunOnUiThread(() => DisplayDev("No Device Found"));
             }
 
         }

@@ -836,7 +836,7 @@ namespace DpBoxReader
                         //We parse the answer and init the class object for future use
                         RunOnUiThread(() =>
                         {
-                            string[] strPairedDevString = Result.Split('-');
+                            string[] strPairedDevString = { Result.Remove(Result.LastIndexOf('-')) };
                             StrDpBoxSN = strPairedDevString[0].Replace("DP", "");
                             Connected();
                         });

@@ -355,7 +355,7 @@ namespace DpBoxReader
                         StartActivity(new Intent(this, typeof(DataFiles)));
                         break;
                     case "Quick Reading":
-                        StartActivity(new Intent(this, typeof(SettingsMain)));
+                        StartActivity(new Intent(this, typeof(QkRead)));
                         break;
                 }
             };

@@ -343,6 +343,13 @@ namespace DpBoxReader
 
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            StopTimer();
+            resetConnection();
+        }
+
         public void OnLocationChanged(Location location)
         {
             (new Thread(new ThreadStart(() =>

@@ -595,7 +595,7 @@ namespace DpBoxReader
                     {
                         RunOnUiThread(() =>
                         {
-                            String[] tmpStr = Result.Split('-');
+                            String[] tmpStr = { Result.Remove(Result.LastIndexOf('-')) };
 
                             StrDpBoxSN = tmpStr[0].Replace("DP", "");
 

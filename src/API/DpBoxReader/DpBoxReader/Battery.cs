@@ -66,6 +66,15 @@ namespace DpBoxReader
 			GetBtDpBox();//Never remove without checking all activities	
 		}
 		
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+			if (_timer != null)
+				_timer.Stop();
+			if (btSocket != null)
+				btSocket.Close();
+		}
+		
 				
 		private void GetBtDpBox(){
 			MyMod.hGlassShow(1);

@@ -315,6 +315,14 @@ namespace DpBoxReader
             _locMgr.RemoveUpdates(this);
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            _timer.Stop();
+            if (btSocket != null)
+                btSocket.Close();
+        }
+
         public void OnLocationChanged(Location location)
         {
             new Thread(new ThreadStart(delegate
@@ -797,7 +805,7 @@ namespace DpBoxReader
             string TimeMinutes = MyCsv.Add02Minute(DtTime.Minute.ToString());
             string TimeSeconds = MyCsv.Add02Minute(DtTime.Second.ToString());
 
-            TimeStamp = DtTime.Year + "-" + DtTime.Month + "-" + DtTime.Day + " " + DtTime.Hour + ":" +
+            TimeStamp = DtTime.Year + "-" + MyCsv.Add02Minute(DtTime.Month.ToString()) + "-" + MyCsv.Add02Minute(DtTime.Day.ToString()) + " " + MyCsv.Add02Minute(DtTime.Hour.ToString()) + ":" +
                 TimeMinutes + ":" + TimeSeconds;
 
             var FullList = TimeStamp.Split(' ');

@@ -235,6 +235,13 @@ namespace DpBoxReader
             _locMgr.RemoveUpdates(this);
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            StopTimer();
+            resetConnection();
+        }
+
 
         public void OnLocationChanged(Android.Locations.Location location)
         {
