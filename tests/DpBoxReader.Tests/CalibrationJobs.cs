@@ -285,7 +285,14 @@ namespace DpBoxReader.Tests
             phone.Do("click img_CalInfo");
             Until(phone, s => s.Contains(InitialPrompt));
             phone.Do("press Do Not Save");
+            phone.Do("click imgBtStopCalibration");     // a calibration stopped mid countdown leaves the next one its whole countdown
+            Until(phone, s => s.Contains(InitialPrompt));
+            phone.Do("press Do Not Save");
+            phone.Do("click TimerClick");
             phone.Do("click imgBtStopCalibration");
+            phone.Do("press End Calibration");
+            phone.Do("click imgBtStopCalibration");
+            Assert.Equal(2, phone.View<ProgressBar>("PrgbCal").Progress);
             Assert.Equal("Stop Calibration", Text(phone, "TxtCalLabel"));
             Until(phone, s => s.Contains(InitialPrompt));
             phone.Do("press Save");
@@ -314,33 +321,11 @@ namespace DpBoxReader.Tests
             Assert.Equal(new[] { last[1] + ";" + last[2] }, Points(screen));
             Assert.DoesNotContain("series 2", screen);
             Assert.Equal("2", Setting("FieldCalId.xml/body/FieldCalId/Item[@Id='Cal A']/Index"));
-            Assert.Equal("2", Setting("DpBoxSetup.xml/body/DpBoxSettings/Probes/Item[@SN='P77']/Utilization"));
+            Assert.Equal("3", Setting("DpBoxSetup.xml/body/DpBoxSettings/Probes/Item[@SN='P77']/Utilization"));
 
             Assert.Contains("Calibration ended, the DpBox will be disconnected.", phone.Do("menu home"));
             phone.Do("press OK");
             Assert.Equal("Cal A_002", Text(phone, "TxtCalIDData"));
-        }
-
-        [Fact]
-        public void TexamRunStoppedMidCountdownKeepsTheTimerLength()
-        {
-            ReadyTexam();
-            var phone = Start("12.6,20,50,2000");
-            phone.Do("click img_CalInfo");
-            Until(phone, s => s.Contains(InitialPrompt));
-            phone.Do("press Do Not Save");
-            foreach (var stop in new[] { true, false })
-            {
-                phone.Do("click imgBtStopCalibration");
-                Assert.Equal(2, phone.View<ProgressBar>("PrgbCal").Progress);
-                Until(phone, s => s.Contains(InitialPrompt));
-                phone.Do("press Do Not Save");
-                phone.Do("click TimerClick");
-                if (stop) phone.Do("click imgBtStopCalibration");
-                if (stop) phone.Do("press End Calibration");
-            }
-            Until(phone, s => Rows(s, "LLSFGrid").Count == 1);
-            Assert.Equal("2", Text(phone, "txtProbCal"));
         }
 
         [Fact]
