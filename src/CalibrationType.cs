@@ -230,7 +230,7 @@ namespace DpBoxReader
             ImageView img = FindViewById<ImageView>(Resource.Id.ImgBox);
             TextView txt = FindViewById<TextView>(Resource.Id.txt_CTConfComplete);
             img.SetImageResource(Resource.Mipmap.noun_confcheck_753914);
-            int ActColVal = ContextCompat.GetColor((Android.Content.Context)this, Resource.Color.stratus_green);
+            int ActColVal = ContextCompat.GetColor(this, Resource.Color.stratus_green);
             Android.Graphics.Color ActCol = new Android.Graphics.Color(ActColVal);
             txt.SetTextColor(ActCol);
         }
