@@ -595,9 +595,7 @@ namespace DpBoxReader
                     {
                         RunOnUiThread(() =>
                         {
-                            String[] tmpStr = { Result.Remove(Result.LastIndexOf('-')) };
-
-                            StrDpBoxSN = tmpStr[0].Replace("DP", "");
+                            StrDpBoxSN = Result.Remove(Result.LastIndexOf('-')).Replace("DP", "");
 
 
                             Connected();
