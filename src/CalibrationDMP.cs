@@ -836,8 +836,7 @@ namespace DpBoxReader
                         //We parse the answer and init the class object for future use
                         RunOnUiThread(() =>
                         {
-                            string[] strPairedDevString = { Result.Remove(Result.LastIndexOf('-')) };
-                            StrDpBoxSN = strPairedDevString[0].Replace("DP", "");
+                            StrDpBoxSN = Result.Remove(Result.LastIndexOf('-')).Replace("DP", "");
                             Connected();
                         });
                     }
