@@ -376,7 +376,7 @@ namespace DpBoxReader
         {
             ImageView ImgBtm = FindViewById<ImageView>(Resource.Id.ImgBtm);
             ImgBtm.SetImageResource(Resource.Drawable.GreenCircle);
-            int intColor = (int)Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.Green);
+            int intColor = Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.Green);
             Color NewColor = new Color(intColor);
             mTxtDataFilesBottom.SetTextColor(NewColor);
             mTxtDataFilesBottom.Text = BottomText;
@@ -417,8 +417,7 @@ namespace DpBoxReader
         {
             _countSeconds++;
             RunOnUiThread(() => {
-                var TmrUType = TimerUse;
-                if (TmrUType == "SocketConnection")
+                if (TimerUse == "SocketConnection")
                 {
                     _timer.Stop();
                     SocketConnection();
@@ -454,7 +453,7 @@ namespace DpBoxReader
                     var LastBtName = new[] { LastBtDevice.Remove(LastBtDevice.LastIndexOf('-')) };
                     RunOnUiThread(() => {
                         TxtBt.Text = LastBtName[0];
-                        int intColor = (int)Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.LightGreen);
+                        int intColor = Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.LightGreen);
                         Color NewColor = new Color(intColor);
                         TxtBt.SetTextColor(NewColor);
                     });
