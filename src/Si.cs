@@ -122,7 +122,7 @@ namespace DpBoxReader
             ImgRowB = FindViewById<ImageView>(Resource.Id.ImgRowB);
             TxtRowB = FindViewById<TextView>(Resource.Id.TxtRowB);
             ImgRowB.SetImageResource(Resource.Drawable.GreenCircle);
-            int intColor = (int)Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.Green);
+            int intColor = Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.Green);
             Android.Graphics.Color NewColor = new Android.Graphics.Color(intColor);
             TxtRowB.SetTextColor(NewColor);
         }
