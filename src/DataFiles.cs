@@ -142,7 +142,7 @@ namespace DpBoxReader
 
                 selectedFromList = MainAdapter.GetItemAtPosition(FileSelected).FileName;
 
-                int _textActiveColor = (int)Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.ActiveTextColor);
+                int _textActiveColor = Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.ActiveTextColor);
                 Android.Graphics.Color _activeTextColor = new Android.Graphics.Color(_textActiveColor);
                 mTxtDataFilesBottom.SetTextColor(_activeTextColor);
 
@@ -375,7 +375,7 @@ namespace DpBoxReader
         public bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY)
         {
             float deltaX = e1.GetX() - e2.GetX();
-            float deltaY = (float)Math.Abs(Math.Abs(e1.GetY())-Math.Abs(e2.GetY()));
+            float deltaY = Math.Abs(Math.Abs(e1.GetY())-Math.Abs(e2.GetY()));
             if (deltaY < 500 && Math.Abs(deltaX) > 200) {
                 if (FileType != "Calibration")
                 {
