@@ -186,7 +186,7 @@ namespace DpBoxReader
             TextView TxtBottom = FindViewById<TextView>(Resource.Id.TxtBottom);
 
             ImgBottom.SetImageResource(Resource.Drawable.goto_icon);
-            int _textActiveColor = (int)ContextCompat.GetColor(this, Resource.Color.ActiveTextColor);
+            int _textActiveColor = ContextCompat.GetColor(this, Resource.Color.ActiveTextColor);
             Android.Graphics.Color _activeTextColor = new Android.Graphics.Color(_textActiveColor);
             TxtBottom.SetTextColor(_activeTextColor);
 
