@@ -246,7 +246,7 @@ namespace DpBoxReader
 			//*********************************************************
 			private void GetReadings(){
 				try{
-					byte[] msg = new byte[8]{(byte)1, (byte)3, 0,0,0,20,(byte)69,(byte)197}; 
+					byte[] msg = new byte[8]{1, 3, 0,0,0,20,69,197}; 
 					writeData(msg);
 					DataSent = true;
 				}catch (Exception){}
