@@ -127,7 +127,7 @@ namespace DpBoxReader
             Boolean PermiOK = true;
             for (int i = 0; i < grantResults.Length; i++)
             {
-                if ((int)grantResults[i] != (int)Android.Content.PM.Permission.Granted)
+                if (grantResults[i] != Android.Content.PM.Permission.Granted)
                 {
                     // Android denies, unasked, what it cannot grant: BLUETOOTH_CONNECT/SCAN before 12 (API 31), the storage permissions from 13 (API 33)
                     if ((permissions[i] != Manifest.Permission.ManageDocuments) && (permissions[i] != Manifest.Permission.BatteryStats) &&
