@@ -111,7 +111,7 @@ namespace DpBoxReader
             MyGridDim = new GridDimensioner(this);
             MyTexamGrid = new InitTexamGrid(this, LLSFGrid, MyGridDim.heightInDp, MyGridDim.widthInDp, 53, MyGridDim.Cellwidth4, MyCsv.TestDate, MyCsv.Volume, MyCsv.Pressure);
 
-            FillTexamGrid i = new FillTexamGrid(this, DataList, MyTexamGrid);
+            new FillTexamGrid(this, DataList, MyTexamGrid);
 
             ChangeViewPosition(0);
         }
