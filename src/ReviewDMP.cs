@@ -178,7 +178,7 @@ namespace DpBoxReader
             MyDmpGrid = new InitDMPGridAllI(this, LLSFGrid, MyGridDim.heightInDp, MyGridDim.widthInDp, 53, MyGridDim.Cellwidth7, DisplacementUnit, PressureUnit, false);
             MyDmpGridAll = new InitDMPGridAllI(this, LLSFGridAll, MyGridDim.heightInDp, MyGridDim.widthInDp, 53, MyGridDim.CellWidth8, DisplacementUnit, PressureUnit, true);
 
-            FillDMPGrid i = new FillDMPGrid(this, DataList, MyDmpGridAll, MyDmpGrid);
+            new FillDMPGrid(this, DataList, MyDmpGridAll, MyDmpGrid);
 
         }
         private ObservableCollection<ChartDataItem> Data { get; set; }
