@@ -450,9 +450,8 @@ namespace DpBoxReader
                 }
                 if (LastBtDevice != "No Selected Device" && LastBtDevice != "")
                 {
-                    var LastBtName = new[] { LastBtDevice.Remove(LastBtDevice.LastIndexOf('-')) };
                     RunOnUiThread(() => {
-                        TxtBt.Text = LastBtName[0];
+                        TxtBt.Text = LastBtDevice.Remove(LastBtDevice.LastIndexOf('-'));
                         int intColor = Android.Support.V4.Content.ContextCompat.GetColor(this, Resource.Color.LightGreen);
                         Color NewColor = new Color(intColor);
                         TxtBt.SetTextColor(NewColor);
