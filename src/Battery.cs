@@ -113,11 +113,10 @@ namespace DpBoxReader
 
 	 				if((DeviceInfo != "No Selected Device") && DeviceInfo != "" ){
 						
-						string[] values = { DeviceInfo.Substring(0, DeviceInfo.LastIndexOf('-')) };
 						
 	
 						RunOnUiThread(() => {	
-							TxtDpBoxName.Text = "DP BOX SN: " + values[0];	
+							TxtDpBoxName.Text = "DP BOX SN: " + DeviceInfo.Substring(0, DeviceInfo.LastIndexOf('-'));	
 												
 							MyMod.SelectCR300Prog(btSocket);
 							MyMod.hGlassShow(2);
