@@ -113,11 +113,10 @@ namespace DpBoxReader
 
 	 				if((DeviceInfo != "No Selected Device") && DeviceInfo != "" ){
 						
-						string[] values = { DeviceInfo.Substring(0, DeviceInfo.LastIndexOf('-')) };
 						
 	
 						RunOnUiThread(() => {	
-							TxtDpBoxName.Text = "DP BOX SN: " + values[0];	
+							TxtDpBoxName.Text = "DP BOX SN: " + DeviceInfo.Substring(0, DeviceInfo.LastIndexOf('-'));	
 												
 							MyMod.SelectCR300Prog(btSocket);
 							MyMod.hGlassShow(2);
@@ -246,7 +245,7 @@ namespace DpBoxReader
 			//*********************************************************
 			private void GetReadings(){
 				try{
-					byte[] msg = new byte[8]{(byte)1, (byte)3, 0,0,0,20,(byte)69,(byte)197}; 
+					byte[] msg = new byte[8]{1, 3, 0,0,0,20,69,197}; 
 					writeData(msg);
 					DataSent = true;
 				}catch (Exception){}
