@@ -1949,8 +1949,8 @@ namespace DpBoxReader
                 Item1.AppendChild(Type1);
 
                 XmlElement Utilization1 = docX.CreateElement(string.Empty, "Utilization", string.Empty);
-                XmlText ttgcx = docX.CreateTextNode(itemUtilization.InnerText);
-                Utilization1.AppendChild(ttgcx);
+                XmlText tUtilization1 = docX.CreateTextNode(itemUtilization.InnerText);
+                Utilization1.AppendChild(tUtilization1);
                 Item1.AppendChild(Utilization1);
 
                 probes2.AppendChild(Item1);
