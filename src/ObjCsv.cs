@@ -823,7 +823,7 @@ namespace DpBoxReader
             FieldTestDetails TestDetails = new FieldTestDetails();
 
             string line = string.Empty;
-            string[] CsvvALuE;
+            string[] CsvValue;
             int TextCount = 0;
             while ((line = ReadText.ReadLine()) != null)
             {
@@ -837,20 +837,20 @@ namespace DpBoxReader
                         }
                         else
                         {
-                            CsvvALuE = line.Split(';');
-                            if (CsvvALuE[0] == "DP BOX:") { TestDetails.DpBox = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Test:") { TestDetails.FieldTestID = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Project:") { TestDetails.ProjectName = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Location:") { TestDetails.Location = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Date:") { TestDetails.TestDate = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Instrument:") { TestDetails.Instrument = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Probe Type:") { TestDetails.ProbeType = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Tube Lenght:") { TestDetails.TubeLenght = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Test Depth:") { TestDetails.TestDepth = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Fluid:") { TestDetails.Fluid = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Mesurement Units:") { TestDetails.MesureUNit = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Operator:") { TestDetails.CompNoperator = CsvvALuE[1]; }
-                            if (CsvvALuE[0] == "Note:") { TestDetails.Note = CsvvALuE[1]; }                            
+                            CsvValue = line.Split(';');
+                            if (CsvValue[0] == "DP BOX:") { TestDetails.DpBox = CsvValue[1]; }
+                            if (CsvValue[0] == "Test:") { TestDetails.FieldTestID = CsvValue[1]; }
+                            if (CsvValue[0] == "Project:") { TestDetails.ProjectName = CsvValue[1]; }
+                            if (CsvValue[0] == "Location:") { TestDetails.Location = CsvValue[1]; }
+                            if (CsvValue[0] == "Date:") { TestDetails.TestDate = CsvValue[1]; }
+                            if (CsvValue[0] == "Instrument:") { TestDetails.Instrument = CsvValue[1]; }
+                            if (CsvValue[0] == "Probe Type:") { TestDetails.ProbeType = CsvValue[1]; }
+                            if (CsvValue[0] == "Tube Lenght:") { TestDetails.TubeLenght = CsvValue[1]; }
+                            if (CsvValue[0] == "Test Depth:") { TestDetails.TestDepth = CsvValue[1]; }
+                            if (CsvValue[0] == "Fluid:") { TestDetails.Fluid = CsvValue[1]; }
+                            if (CsvValue[0] == "Mesurement Units:") { TestDetails.MesureUNit = CsvValue[1]; }
+                            if (CsvValue[0] == "Operator:") { TestDetails.CompNoperator = CsvValue[1]; }
+                            if (CsvValue[0] == "Note:") { TestDetails.Note = CsvValue[1]; }                            
                         }
                     }
                     else if (TextCount <= 2)
@@ -859,8 +859,8 @@ namespace DpBoxReader
                     }
                     else
                     {
-                        CsvvALuE = line.Split(';');
-                        TestDetails.AddFieldTestReading(CsvvALuE[0], CsvvALuE[1], CsvvALuE[2], CsvvALuE[3]);
+                        CsvValue = line.Split(';');
+                        TestDetails.AddFieldTestReading(CsvValue[0], CsvValue[1], CsvValue[2], CsvValue[3]);
                     }
                 }
                 catch(Exception)
