@@ -268,8 +268,8 @@ namespace DpBoxReader
                 {
                     if(_DisplacementUnit == "in")
                     {
-                        _D1 = (float)System.Math.Round((double)(_D1 /= 25.4f), 3);
-                        _D2 = (float)System.Math.Round((double)(_D2 /= 25.4f), 3);
+                        _D1 = (float)System.Math.Round(_D1 /= 25.4f, 3);
+                        _D2 = (float)System.Math.Round(_D2 /= 25.4f, 3);
                     }
                 }
             }
