@@ -117,10 +117,10 @@ namespace DpBoxReader
                     NoValidData = false;
                     RetVal = true;
                     DPBoxBatt = (float)Convert.ToDouble(Byte2Float(mBuffer, 3));
-                    DPBoxBatt = (float)Math.Round((double)DPBoxBatt, 1);
+                    DPBoxBatt = (float)Math.Round(DPBoxBatt, 1);
 
                     Temperature = (float)Convert.ToDouble(Byte2Float(mBuffer, 7));
-                    Temperature = (float)Math.Round((double)Temperature, 1);
+                    Temperature = (float)Math.Round(Temperature, 1);
 
                     switch (StrUnitType)
                     {
