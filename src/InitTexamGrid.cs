@@ -34,7 +34,7 @@ namespace DpBoxReader
                 _ThisContext = ThisContext;
                 dataGridHeader = new SfDataGrid(ThisContext);
                 dataGrid = new SfDataGrid(ThisContext);
-                LLGrid.AddView(dataGridHeader, GridWidth, (int)Convert.ToInt16(dataGrid.HeaderRowHeight));
+                LLGrid.AddView(dataGridHeader, GridWidth, Convert.ToInt16(dataGrid.HeaderRowHeight));
                 LLGrid.AddView(dataGrid, GridWidth, GridHeight - CellHeight - 200);
                 dataGridHeader.DefaultColumnWidth = CellWidth;
                 dataGridHeader.HeaderRowHeight = CellHeight;
@@ -111,8 +111,8 @@ namespace DpBoxReader
         {
             try
             {
-                double Increment = (double)10;
-                float TextIncrement = (float)5;
+                double Increment = 10;
+                float TextIncrement = 5;
 
                 if (FirstTap == true)
                 {
