@@ -38,7 +38,7 @@ namespace DpBoxReader
                 dataGridHeader = new SfDataGrid(ThisContext);
                 dataGrid = new SfDataGrid(ThisContext);
 
-                LLGrid.AddView(dataGridHeader, GridWidth, (int)Convert.ToInt16(dataGrid.HeaderRowHeight));
+                LLGrid.AddView(dataGridHeader, GridWidth, Convert.ToInt16(dataGrid.HeaderRowHeight));
                 LLGrid.AddView(dataGrid, GridWidth, GridHeight - CellHeight-200);
 
                 dataGridHeader.DefaultColumnWidth = CellWidth;
