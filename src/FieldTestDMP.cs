@@ -839,7 +839,7 @@ namespace DpBoxReader
             try
             {
                 outStream = btSocket.OutputStream;
-                outStream.Write(msgBuffer, (int)0, msgBuffer.Length);
+                outStream.Write(msgBuffer, 0, msgBuffer.Length);
             }
             catch (System.Exception)
             {
