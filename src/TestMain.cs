@@ -271,7 +271,7 @@ namespace DpBoxReader
         private void ActivateBottomButt()
         {
             ImgBottomIcon.SetImageResource(Resource.Mipmap.noun_confcheck_753914);
-            int ActColVal = ContextCompat.GetColor((Android.Content.Context)this, Resource.Color.stratus_green);
+            int ActColVal = ContextCompat.GetColor(this, Resource.Color.stratus_green);
             Android.Graphics.Color ActCol = new Android.Graphics.Color(ActColVal);
             TxtTestBottom.SetTextColor(ActCol);
         }
